@@ -1,0 +1,101 @@
+/*
+ * Groups static helpers that set up drawing styles in an AutoCAD database. Two AddStyle overloads
+ * build dimension styles from a dimension scale, with or without a drawing scale. Other helpers
+ * set a layer's colour index or line type and load a named line type. One more takes a text
+ * style's size, width factor, obliquing angle, orientation flags and annotative state. The
+ * Database and ObjectId helpers are extension methods, so callers write calls such as
+ * db.SetLayerColor(name, index). DimArrowBlock supplies the arrowhead block names that a dimension
+ * style can refer to.
+ */
+using Autodesk.AutoCAD.DatabaseServices ;
+using Autodesk.AutoCAD.Geometry ;
+using Autodesk.AutoCAD.Runtime ;
+using System ;
+using System.Runtime.CompilerServices ;
+
+using Exception = System.Exception ;
+
+namespace obsaNex
+{
+    public static class DimStyles
+    {
+        /// <summary>
+        /// The two AddStyle overloads differ only in whether a drawing scale is passed along with
+        /// the dimension scale, and both hand an ObjectIdCollection back to the caller.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+public static ObjectIdCollection AddStyle(double DimScale) { return null; }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+public static ObjectIdCollection AddStyle(double DimScale, double DwgScale) { return null; }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+public static bool SetLayerColor(this Database db, string layerName, short colorIndex)
+        {
+            bool returnValue = true;
+            return returnValue;
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+public static bool SetLayerLinetype(this Database db, string layerName, string linetype)
+        {
+            bool returnValue = true;
+            return returnValue;
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+public static void LoadLinetype(this Database db, string lineName) { }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+public static void SetTextStyleProp(this ObjectId styleId, double textSize, double xscale, double obliquingAngle, bool isVertical, bool upsideDown, bool backwards, AnnotativeStates annotative, bool paperOrientation) { }
+
+        /// <summary>
+        /// A struct used only to hold static names, with no instance fields, so creating one
+        /// carries no data and callers read the fields through the type itself.
+        /// </summary>
+        public struct DimArrowBlock
+        {
+            /// <summary>
+            /// Runs once, before the first read of any field, so every name is set by the time it
+            /// is used. Closed and Triangle receive the same block name and so select the same
+            /// arrowhead.
+            /// </summary>
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            static DimArrowBlock() { ClosedFilled = ""; Dot = "_DOT"; DotSmall = "_DOTSMALL"; DotBlank = "_DOTBLANK"; Origin = "_ORIGIN"; Origin2 = "_ORIGIN2"; Open = "_OPEN"; RightAngle = "_OPEN90"; Angle30 = "_OPEN30"; Closed = "_CLOSED"; DotSmallBlank = "_SMALL"; None = "_NONE"; Oblique = "_OBLIQUE"; BoxFilled = "_BOXFILLED"; Box = "_BOXBLANK"; ClosedBlank = "_CLOSEDBLANK"; TriangleFilled = "_CLOSEDFILLED"; Triangle = "_CLOSED"; Integral = "_INTEGRAL"; ArchitecturalTick = "_ARCHTICK"; }
+            public static readonly string ClosedFilled;
+
+            public static readonly string Dot;
+
+            public static readonly string DotSmall;
+
+            public static readonly string DotBlank;
+
+            public static readonly string Origin;
+
+            public static readonly string Origin2;
+
+            public static readonly string Open;
+
+            public static readonly string RightAngle;
+
+            public static readonly string Angle30;
+
+            public static readonly string Closed;
+
+            public static readonly string DotSmallBlank;
+
+            public static readonly string None;
+
+            public static readonly string Oblique;
+
+            public static readonly string BoxFilled;
+
+            public static readonly string Box;
+
+            public static readonly string ClosedBlank;
+
+            public static readonly string TriangleFilled;
+
+            public static readonly string Triangle;
+
+            public static readonly string Integral;
+
+            public static readonly string ArchitecturalTick;
+        }
+    }
+}

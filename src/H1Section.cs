@@ -1,0 +1,23 @@
+/*
+ * Holds four coordinate values and a read-only name for one profile; assigning any coordinate
+ * raises PropertyChanged through the woven interface.
+ */
+using PropertyChanged;
+using Autodesk.AutoCAD.DatabaseServices;
+
+namespace obsaNex
+{
+    [AddINotifyPropertyChangedInterface]
+    public class H1Section
+    {
+        public double Coordinate1 { get; set; }
+        public double Coordinate2 { get; set; }
+        public double Coordinate3 { get; set; }
+        public double Coordinate4 { get; set; }
+        public string Name { get; }
+
+        #region Methods
+        public Polyline GetPolyline() { return null; }
+        #endregion
+    }
+}
