@@ -22,13 +22,20 @@ namespace obsaNex
         [MethodImpl(MethodImplOptions.NoInlining)]
 protected override void OnMouseLeftButtonDown(MouseButtonEventArgs e)
         {
+            DragMove();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-public About() { }
+public About()
+        {
+            InitializeComponent();
+            // The licence state as the settings check reads it.
+            LicenseCodeFromUser_tb.Text = Properties.Settings.Default.IsValid ? "Licence valid" : "Licence not valid";
+        }
         [MethodImpl(MethodImplOptions.NoInlining)]
 private void ExitButton_Click(object b, RoutedEventArgs d)
         {
+            Close();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
 private void RegisterButton_Click(object b, RoutedEventArgs d)

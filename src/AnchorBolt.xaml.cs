@@ -43,7 +43,8 @@ namespace obsaNex
         public AnchorBolt()
         {
             InitializeComponent();
-
+            Model = MainWindow.Model.MAnchorBolt;
+            DataContext = Model;
         }
 
         //实时显示表格绘制图像

@@ -48,6 +48,8 @@ namespace obsaNex
         public BoltGroup()
         {
             this.InitializeComponent();
+            this.Model = MainWindow.Model.MBoltGroup;
+            base.DataContext = this.Model;
         }
 
         /// <summary>

@@ -20,18 +20,21 @@ namespace obsaNex
     public partial class Diagrams : Window, IComponentConnector
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-public Diagrams() { }
+public Diagrams() { InitializeComponent(); }
         [MethodImpl(MethodImplOptions.NoInlining)]
 private void CloseButton_Click(object b, RoutedEventArgs d)
         {
+            Close();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
 protected override void OnMouseLeftButtonDown(MouseButtonEventArgs e)
         {
+            DragMove();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
 private void ExitButton_Click(object b, RoutedEventArgs d)
         {
+            Close();
         }
     }
 }

@@ -19,7 +19,11 @@ namespace obsaNex
         public string Name { get; }
 
         #region Methods
-        public Polyline GetPolyline() { return null; }
+        /// <summary>
+        /// Coordinates 1 to 6: height, top and bottom flange widths, web thickness, top and bottom
+        /// flange thicknesses.
+        /// </summary>
+        public Polyline GetPolyline() { return ProfileOutline.H(Coordinate1, Coordinate2, Coordinate3, Coordinate4, Coordinate5, Coordinate6, 0, 0); }
         #endregion
     }
 }

@@ -17,7 +17,10 @@ namespace obsaNex
         public string Name { get; }
 
         #region Methods
-        public Polyline GetPolyline() { return null; }
+        /// <summary>
+        /// Coordinates 1 to 4: height, flange width, web thickness, flange thickness.
+        /// </summary>
+        public Polyline GetPolyline() { return ProfileOutline.H(Coordinate1, Coordinate2, Coordinate2, Coordinate3, Coordinate4, Coordinate4, 0, 0); }
         #endregion
     }
 }

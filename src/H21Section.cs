@@ -20,7 +20,11 @@ namespace obsaNex
         public string Name { get; }
 
         #region Methods
-        public Polyline GetPolyline() { return null; }
+        /// <summary>
+        /// Coordinates 1 to 6: height, bottom and top flange widths, web thickness, bottom and top
+        /// flange thicknesses.
+        /// </summary>
+        public Polyline GetPolyline() { return ProfileOutline.H(Coordinate1, Coordinate3, Coordinate2, Coordinate4, Coordinate6, Coordinate5, 0, 0); }
         #endregion
     }
 }

@@ -21,8 +21,8 @@ namespace obsaNex
         #endregion
 
         #region Methods
-        public Polyline GetPolyline() { return null; }
-        public static List<L2Section> ImportData() { return null; }
+        public Polyline GetPolyline() { return ProfileOutline.L(Height, Breadth, Thickness, Radius); }
+        public static List<L2Section> ImportData() { return ProfileOutline.ReadTable<L2Section>(Properties.Resources.ResourceBytesL2); }
         #endregion
     }
 }

@@ -18,8 +18,8 @@ namespace obsaNex
         public string Name { get; set; }
         #endregion
         #region Methods
-        public Polyline GetPolyline() { return null; }
-        public static List<LSection> ImportData() { return null; }
+        public Polyline GetPolyline() { return ProfileOutline.L(Height, Height, Thickness, Radius); }
+        public static List<LSection> ImportData() { return ProfileOutline.ReadTable<LSection>(Properties.Resources.ResourceBytesL); }
         #endregion
     }
 }

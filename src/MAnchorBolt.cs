@@ -45,20 +45,54 @@ namespace obsaNex
         public double Distance { get; set; }
         public double BaseLength { get; set; }
         public double Len { get; set; }
+        /// <summary>
+        /// Draws the bolt into model space: with IsFrontView its elevation, a shank of the bolt's
+        /// diameter from BaseLength below the base to Len above it with a 4d hook at the foot; with
+        /// IsTopView its plan, the bolt circle at Distance from the column centre, turned by Angle
+        /// (degrees).
+        /// </summary>
         public void Operating()
         {
-
+            var d = (double)Diameter;
+            Entities = new List<Entity>();
+            if (IsFrontView)
+            {
+                var pl = new Polyline(6);
+                pl.AddVertexAt(0, new Point2d(-d / 2, Len), 0, 0, 0);
+                pl.AddVertexAt(1, new Point2d(-d / 2, -BaseLength), 0, 0, 0);
+                pl.AddVertexAt(2, new Point2d(4 * d, -BaseLength), 0, 0, 0);
+                pl.AddVertexAt(3, new Point2d(4 * d, -BaseLength + d), 0, 0, 0);
+                pl.AddVertexAt(4, new Point2d(d / 2, -BaseLength + d), 0, 0, 0);
+                pl.AddVertexAt(5, new Point2d(d / 2, Len), 0, 0, 0);
+                pl.Closed = true;
+                pl.TransformBy(Matrix3d.Displacement(new Vector3d(Distance, 0, 0)));
+                Entities.Add(pl);
+            }
+            if (IsTopView)
+            {
+                var a = Angle * Math.PI / 180.0;
+                Entities.Add(new Circle(new Point3d(Distance * Math.Cos(a), Distance * Math.Sin(a), 0), Vector3d.ZAxis, d / 2));
+            }
+            ToModelSpace(Entities);
         }
         public MAnchorBolt()
         {
+            Entities = new List<Entity>();
         }
+
+        public void PreviewsModel() => Drawing(96.0, 96.0);
+
+        /// <summary>
+        /// Erases what Operating drew, as the welding-hole model does with its entities.
+        /// </summary>
+        public void WeldingHole() => new MWeldingHole { Entities = Entities }.WeldingHole();
         /// <summary>
         /// dpiX and dpiY are screen dots per inch; dividing them by 25.4 gives pixels per
         /// millimetre, the scale used for every model length here.
         /// </summary>
         public void Drawing(double dpiX, double dpiY)
         {
-            var cv = new Canvas();
+            var cv = new Canvas { Width = GViewOption.Canvas.Width, Height = GViewOption.Canvas.Height };
 
             var w = cv.Width; var h = cv.Height;
             cv.Children.Clear();

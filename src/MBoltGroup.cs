@@ -6,7 +6,10 @@
  * radius, count and edge values.
  */
 using Autodesk.AutoCAD.DatabaseServices;
+using Autodesk.AutoCAD.Geometry;
+using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Xml.Serialization;
 
 
@@ -74,9 +77,171 @@ namespace obsaNex
         public double Beta { get; set; } = 0;                       // 环形螺栓方位角
                                                                     // 显示
         public string BoltShow { get; set; }                        // 螺栓族是否显示
-        public void Operating() { }
-        public void Drawing(double dpiX, double dpiY) { }       // 绘制
-        public void WordOut() { }
+        /// <summary>
+        /// Computes the bolt forces and capacities, then draws the group into model space.
+        /// </summary>
+        public void Operating()
+        {
+            Compute();
+            Build(1.0);
+            ToModelSpace(Entities.Concat(UpDim).Concat(LeftDim).Concat(RightDim).ToList());
+        }
+        public void Drawing(double dpiX, double dpiY) { Build(dpiX / 25.4); }       // 绘制
+        public void WordOut() { Compute(); WriteWord("BoltGroup.docx"); }
+        #endregion
+
+        //绘图模块
+        #region Draw
+
+        [XmlIgnore]
+        public List<Dimension> UpDim = new List<Dimension>();
+        [XmlIgnore]
+        public List<Dimension> LeftDim = new List<Dimension>();
+        [XmlIgnore]
+        public List<Dimension> RightDim = new List<Dimension>();
+        [XmlIgnore]
+        public Dictionary<string, double> LeftDic = new Dictionary<string, double>();
+        [XmlIgnore]
+        public Dictionary<string, double> UpDic = new Dictionary<string, double>();
+        public Point2d UpBasePoint { get; set; }
+        public Point2d LeftBasePoint { get; set; }
+        public double LeftL { get; set; }                           // 板高
+        public double LeftW { get; set; }                           // 板宽
+        public bool IsFloorDis { get; set; }                        // 标注楼板距离
+        public double? FloorDis { get; set; }
+        public bool IsBeamFlangeUp { get; set; }                    // 标注梁翼缘
+        public double BeamFlangeUp { get; set; }
+        public double BeamFlangeDown { get; set; }
+
+        public MBoltGroup()
+        {
+            Entities = new List<Entity>();
+        }
+
+        /// <summary>
+        /// Bolt count of both layouts, the forces on the most loaded bolt (kN) and the friction
+        /// capacities of one bolt: 0.9 μ P in shear, 0.8 P in tension.
+        /// </summary>
+        void Compute()
+        {
+            var bolts = Centres();
+            if (bolts.Count == 0) return;
+            var sumY2 = bolts.Sum(p => p.Y * p.Y);
+            var yMax = bolts.Max(p => Math.Abs(p.Y));
+            ShearForceBolt = Math.Sqrt(ShearY * ShearY + NormalX * NormalX) / bolts.Count;
+            TensileForceBolt = NormalZ / bolts.Count + (sumY2 == 0 ? 0 : MomentX * 1000 * yMax / sumY2);
+            AxialForce = 0.9 * FrictionCoefficient * Load;
+            ShearForce = AxialForce;
+            TensileForce = 0.8 * Load;
+        }
+
+        /// <summary>
+        /// Bolt centres about the plate centre: the rectangular rows and columns, then the ring.
+        /// </summary>
+        List<Point2d> Centres()
+        {
+            var centres = new List<Point2d>();
+            if (IsRectangleArray)
+                for (int r = 0; r < NumRows; r++)
+                    for (int c = 0; c < NumColumns; c++)
+                        centres.Add(new Point2d((c - (NumColumns - 1.0) / 2) * DisColumn, ((NumRows - 1.0) / 2 - r) * DisRow));
+            if (IsPolarArray)
+                for (int i = 0; i < ArrayNum; i++)
+                {
+                    var a = (Beta + 360.0 * i / ArrayNum) * Math.PI / 180;
+                    centres.Add(new Point2d(ArrayRadius * Math.Cos(a), ArrayRadius * Math.Sin(a)));
+                }
+            return centres;
+        }
+
+        /// <summary>
+        /// Plate, bolt holes and dimensions at s units per millimetre, plate centre at the origin.
+        /// </summary>
+        void Build(double s)
+        {
+            LeftW = DisColumnEdgeL + (NumColumns == 0 ? 0 : (NumColumns - 1) * DisColumn) + DisColumnEdgeR;
+            LeftL = DisRowEdgeU + (NumRows == 0 ? 0 : (NumRows - 1) * DisRow) + DisRowEdgeD;
+            double left = -Math.Max(0, NumColumns - 1.0) / 2 * DisColumn - DisColumnEdgeL, top = Math.Max(0, NumRows - 1.0) / 2 * DisRow + DisRowEdgeU;
+            Entities = new List<Entity>();
+            UpDim = new List<Dimension>(); LeftDim = new List<Dimension>(); RightDim = new List<Dimension>();
+            if (IsRectangleArray)
+            {
+                var plate = new Polyline(4) { Closed = true };
+                plate.AddVertexAt(0, new Point2d(left, top), 0, 0, 0);
+                plate.AddVertexAt(1, new Point2d(left + LeftW, top), 0, 0, 0);
+                plate.AddVertexAt(2, new Point2d(left + LeftW, top - LeftL), 0, 0, 0);
+                plate.AddVertexAt(3, new Point2d(left, top - LeftL), 0, 0, 0);
+                Entities.Add(plate);
+                var xs = new List<double> { left };
+                for (int c = 0; c < NumColumns; c++) xs.Add(left + DisColumnEdgeL + c * DisColumn);
+                xs.Add(left + LeftW);
+                var ys = new List<double> { top };
+                for (int r = 0; r < NumRows; r++) ys.Add(top - DisRowEdgeU - r * DisRow);
+                ys.Add(top - LeftL);
+                for (int i = 1; i < xs.Count; i++)
+                    UpDim.Add(new RotatedDimension(0, new Point3d(xs[i - 1], top, 0), new Point3d(xs[i], top, 0), new Point3d(xs[i], top + 50, 0), "", ObjectId.Null));
+                for (int i = 1; i < ys.Count; i++)
+                    LeftDim.Add(new RotatedDimension(Math.PI / 2, new Point3d(left, ys[i - 1], 0), new Point3d(left, ys[i], 0), new Point3d(left - 50, ys[i], 0), "", ObjectId.Null));
+                RightDim.Add(new RotatedDimension(Math.PI / 2, new Point3d(left + LeftW, top, 0), new Point3d(left + LeftW, top - LeftL, 0), new Point3d(left + LeftW + 50, top, 0), "", ObjectId.Null));
+            }
+            foreach (var c in Centres())
+                Entities.Add(new Circle(new Point3d(c.X, c.Y, 0), Vector3d.ZAxis, InitialDistance / 2));
+            LeftDic = new Dictionary<string, double> { { "U", DisRowEdgeU }, { "S", DisRow }, { "N", NumRows }, { "D", DisRowEdgeD } };
+            UpDic = new Dictionary<string, double> { { "L", DisColumnEdgeL }, { "S", DisColumn }, { "N", NumColumns }, { "R", DisColumnEdgeR } };
+            LeftBasePoint = new Point2d((left - 150) * s, top * s);
+            UpBasePoint = new Point2d(left * s, (top + 150) * s);
+            var scale = Matrix3d.Scaling(s, Point3d.Origin);
+            Entities.ForEach(e => e.TransformBy(scale));
+            UpDim.Concat(LeftDim).Concat(RightDim).ForEach(e => e.TransformBy(scale));
+        }
+
+        public void PreviewsModel() => Drawing(96.0, 96.0);
+
+        /// <summary>
+        /// Erases what was drawn, as the welding-hole model does with its entities.
+        /// </summary>
+        public void WeldingHole() => new MWeldingHole { Entities = Entities }.WeldingHole();
+
+        /// <summary>
+        /// Adds dimensions to the preview.
+        /// </summary>
+        public void Drawing(List<Dimension> dimensions) => dimensions.ForEach(AddPreview);
+
+        /// <summary>
+        /// Adds the left value table to the preview.
+        /// </summary>
+        public void Drawing(List<double> values)
+        {
+            var texts = new List<Entity>();
+            Draw(values, texts, 0.0, false, LeftBasePoint);
+            texts.ForEach(AddPreview);
+        }
+
+        /// <summary>
+        /// One text per value from basePoint, stepping 100 to the right when horizontal, else down.
+        /// </summary>
+        public void Draw(List<double> values, List<Entity> entities, double rotation, bool horizontal, Point2d basePoint)
+        {
+            for (int i = 0; i < values.Count; i++)
+            {
+                var p = basePoint + (horizontal ? new Vector2d(100.0 * i, 0) : new Vector2d(0, -100.0 * i));
+                entities.Add(new DBText { Position = new Point3d(p.X, p.Y, 0), TextString = values[i].ToString(), Height = 2.5 * Math.Max(1, DimScale), Rotation = rotation });
+            }
+        }
+
+        /// <summary>
+        /// One aligned dimension from basePoint to each point, with its text; into entities, or
+        /// into the preview when entities is null.
+        /// </summary>
+        public void AlignedDimension(List<Entity> entities, Point2d basePoint, List<Point3d> points, List<string> texts)
+        {
+            for (int i = 0; i < points.Count; i++)
+            {
+                var start = new Point3d(basePoint.X, basePoint.Y, 0);
+                var dim = new Autodesk.AutoCAD.DatabaseServices.AlignedDimension(start, points[i], new Point3d((start.X + points[i].X) / 2, (start.Y + points[i].Y) / 2, 0), i < texts.Count ? texts[i] : "", ObjectId.Null);
+                if (entities != null) entities.Add(dim); else AddPreview(dim);
+            }
+        }
         #endregion
     }
 }

@@ -103,6 +103,17 @@ namespace obsaNex
         [XmlIgnore]
         public List<Entity> Entities;
 
+        /// <summary>
+        /// 消隐层
+        /// </summary>
+        public string 消隐层 { get; set; } = "消隐层";
+
+        /// <summary>
+        /// 零件
+        /// </summary>
+        [XmlIgnore]
+        public HighBoltUI UI;
+
         #endregion
 
         #region 方法 Method
@@ -112,7 +123,9 @@ namespace obsaNex
         /// </summary>
         public void Operating()
         {
-
+            // 25.4 dpi is one unit per millimetre, the drawing's own units.
+            Drawing(25.4, 25.4);
+            ToModelSpace(Entities);
         }
 
         /// <summary>
@@ -169,6 +182,7 @@ namespace obsaNex
             // Drawing calls Clear on this list before anything else, so without this line the
             // first call on a new instance would throw NullReferenceException.
             Entities = new List<Entity>();
+            UI = new HighBoltUI(this);
         }
 
         #endregion

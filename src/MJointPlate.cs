@@ -179,7 +179,7 @@ namespace obsaNex
         /// </summary>
         public void Operating()
         {
-
+            ToModelSpace(Build(1.0));
         }
 
         /// <summary>
@@ -189,7 +189,35 @@ namespace obsaNex
         /// <param name="dpiY">DPI Y</param>
         public void Drawing(double dpiX, double dpiY)
         {
+            Entities = Build(dpiX / 25.4);
+        }
 
+        /// <summary>
+        /// The plate of the current type (Index) from each group that is switched on, left to
+        /// right 100 apart, mirrored as flagged, at s units per millimetre. A group that is off,
+        /// empty or has no plate at Index adds nothing.
+        /// </summary>
+        List<Entity> Build(double s)
+        {
+            var entities = new List<Entity>();
+            double x = 0;
+            void Add(bool on, System.Collections.IList plates, Func<object, double> width, Func<object, List<Entity>> draw)
+            {
+                if (!on || plates == null || Index < 0 || Index >= plates.Count) return;
+                var part = draw(plates[Index]);
+                part.ForEach(e => e.TransformBy(Matrix3d.Displacement(new Vector3d(x, 0, 0))));
+                entities.AddRange(part);
+                x += width(plates[Index]) + 100;
+            }
+            Add(IsStiffener1, Stiffeners1, p => ((Stiffener1)p).X1, p => ((Stiffener1)p).GetPolyline(HasDim, eStr_X, DimScale, DwgScale));
+            Add(IsStiffener2, Stiffeners2, p => ((Stiffener2)p).X1, p => ((Stiffener2)p).GetPolyline(HasDim, eStr_X, DimScale, DwgScale));
+            Add(IsConnectingPlate1, ConnectingPlates1, p => ((ConnectingPlate1)p).X1, p => ((ConnectingPlate1)p).GetPolyline(HasDim, eStr_X, DimScale, DwgScale));
+            Add(IsConnectingPlate2, ConnectingPlates2, p => ((ConnectingPlate2)p).X1, p => ((ConnectingPlate2)p).GetPolyline(HasDim, eStr_X, DimScale, DwgScale));
+            var m = Matrix3d.Scaling(s, Point3d.Origin);
+            if (IsYMirror) m = m * Matrix3d.Mirroring(new Line3d(Point3d.Origin, new Point3d(0, 1, 0)));
+            if (IsXMirror) m = m * Matrix3d.Mirroring(new Line3d(Point3d.Origin, new Point3d(1, 0, 0)));
+            entities.ForEach(e => e.TransformBy(m));
+            return entities;
         }
 
         #endregion

@@ -39,6 +39,8 @@ namespace obsaNex
 
         private double scale;
 
+        public string Title { get; set; }
+
         #region 孔型参数
 
         /// <summary>
@@ -209,18 +211,41 @@ namespace obsaNex
                 }
                 #endregion
             }
+            ToModelSpace(entities);
         }
 
 
+        /// <summary>
+        /// GB arch-shaped hole: straight sides the hole width apart, closed by a half circle, its
+        /// foot at BasePoint raised by the flange thickness. IsVerOrHor true uses the round-hole
+        /// sizes and stands upright; false uses the R-hole sizes and lies along X.
+        /// </summary>
         public Polyline GB(Point2d BasePoint, bool IsVerOrHor)
         {
-            return null;
+            double w = IsVerOrHor ? Width_C : Width_B, h = IsVerOrHor ? Height_C : Height_B, tf = IsVerOrHor ? FlangeThicknessC : FlangeThicknessB;
+            return Hole(BasePoint, IsVerOrHor, tf, -w / 2, w / 2, h - w / 2);
         }
 
-
+        /// <summary>
+        /// FEMA hole: as GB, but the sides taper in to half the width, under a half circle of a
+        /// quarter of the width.
+        /// </summary>
         public Polyline FEMA(Point2d BasePoint, bool IsVerOrHor)
         {
-            return null;
+            double w = IsVerOrHor ? Width_C : Width_B, h = IsVerOrHor ? Height_C : Height_B, tf = IsVerOrHor ? FlangeThicknessC : FlangeThicknessB;
+            return Hole(BasePoint, IsVerOrHor, tf, -w / 2, w / 4, h - w / 4);
+        }
+
+        static Polyline Hole(Point2d basePoint, bool upright, double tf, double foot, double top, double topY)
+        {
+            var pl = new Polyline(4) { Closed = true };
+            pl.AddVertexAt(0, new Point2d(foot, tf), 0, 0, 0);
+            pl.AddVertexAt(1, new Point2d(-foot, tf), 0, 0, 0);
+            pl.AddVertexAt(2, new Point2d(top, topY + tf), 1, 0, 0);
+            pl.AddVertexAt(3, new Point2d(-top, topY + tf), 0, 0, 0);
+            if (!upright) pl.TransformBy(Matrix3d.Rotation(-Math.PI / 2, Vector3d.ZAxis, Point3d.Origin));
+            pl.TransformBy(Matrix3d.Displacement(new Vector3d(basePoint.X, basePoint.Y, 0)));
+            return pl;
         }
 
 

@@ -43,6 +43,16 @@ namespace obsaNex
         public MBoltGroup MBoltGroup;
         public MainModel()
         {
+            MSectionClassification = new MSectionClassification();
+            MEarPlate = new MEarPlate();
+            MSectionProfile = new MSectionProfile();
+            MShapedSection = new MShapedSection();
+            MUserSection = new MUserSection();
+            MJointPlate = new MJointPlate();
+            MWeldingHole = new MWeldingHole();
+            MHighBolt = new MHighBolt();
+            MAnchorBolt = new MAnchorBolt();
+            MBoltGroup = new MBoltGroup();
         }
         [XmlIgnore]
         public bool IsVerification { get; set; }

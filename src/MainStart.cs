@@ -42,6 +42,8 @@ namespace obsaNex
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Initialize()
         {
+            UserPath = Properties.Settings.Default.UserPath;
+            ProjectName = Properties.Settings.Default.ProjectName;
             SystemEvents.SessionEnding += new SessionEndingEventHandler(OnSessionEnding);
         }
 
@@ -63,6 +65,27 @@ namespace obsaNex
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void SaveProject()
         {
+            using (var stream = System.IO.File.Create(ProjectFile))
+            {
+                new System.Xml.Serialization.XmlSerializer(typeof(MainModel)).Serialize(stream, MainWindow.Model);
+            }
+        }
+
+        /// <summary>
+        /// The saved project: ProjectName.xml under UserPath.
+        /// </summary>
+        public static string ProjectFile => System.IO.Path.Combine(UserPath ?? "", (ProjectName ?? "obsaNex") + ".xml");
+
+        /// <summary>
+        /// Reads the saved project back; null when there is none.
+        /// </summary>
+        public static MainModel LoadProject()
+        {
+            if (!System.IO.File.Exists(ProjectFile)) return null;
+            using (var stream = System.IO.File.OpenRead(ProjectFile))
+            {
+                return (MainModel)new System.Xml.Serialization.XmlSerializer(typeof(MainModel)).Deserialize(stream);
+            }
         }
     }
 }

@@ -74,12 +74,15 @@ namespace obsaNex
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void Refresh_Click(object b, RoutedEventArgs d)
         {
+            // Redraws the preview of the panel on the selected tab.
+            if (Model.TabItemSelect == 0) { Model.MAnchorBolt.PreviewsModel(); } else { Model.MBoltGroup.PreviewsModel(); }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void Restore_Click(object b, RoutedEventArgs d)
         {
             WindowState = WindowState.Normal;
+            Model = MainStart.LoadProject() ?? Model;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -91,6 +94,7 @@ namespace obsaNex
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void TabControl_SelectionChanged(object b, SelectionChangedEventArgs d)
         {
+            if (b is TabControl tabs) { Model.TabItemSelect = tabs.SelectedIndex; }
         }
     }
 }

@@ -23,9 +23,9 @@ namespace obsaNex
         #region Methods
         /// <summary>
         /// Unlike the other section types, this outline method is typed as a list of polylines
-        /// rather than a single one.
+        /// rather than a single one. Coordinates 1 to 4: height, width, web thickness, flange thickness.
         /// </summary>
-        public List<Polyline> GetPolyline() { return null; }
+        public List<Polyline> GetPolyline() { return ProfileOutline.Box(Coordinate1, Coordinate2, Coordinate3, Coordinate4); }
         #endregion
     }
 }
