@@ -24,25 +24,74 @@ namespace obsaNex
         /// the dimension scale, and both hand an ObjectIdCollection back to the caller.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-public static ObjectIdCollection AddStyle(double DimScale) { return null; }
+public static ObjectIdCollection AddStyle(double DimScale) { return AddStyle(DimScale, 1); }
+        /// <summary>
+        /// Adds or updates, in the active drawing, the text style "obsaNex" and the dimension style
+        /// "obsaNex" scaled by DimScale × DwgScale, makes the dimension style current and returns
+        /// both ids, text style first.
+        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-public static ObjectIdCollection AddStyle(double DimScale, double DwgScale) { return null; }
+public static ObjectIdCollection AddStyle(double DimScale, double DwgScale)
+        {
+            var db = Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument.Database;
+            var ids = new ObjectIdCollection();
+            using (var tr = db.TransactionManager.StartTransaction())
+            {
+                var tt = (TextStyleTable)tr.GetObject(db.TextStyleTableId, OpenMode.ForWrite);
+                var text = new TextStyleTableRecord { Name = "obsaNex" };
+                if (!tt.Has(text.Name)) { tt.Add(text); tr.AddNewlyCreatedDBObject(text, true); }
+                ids.Add(tt[text.Name]);
+                var dt = (DimStyleTable)tr.GetObject(db.DimStyleTableId, OpenMode.ForWrite);
+                var style = new DimStyleTableRecord { Name = "obsaNex" };
+                if (!dt.Has(style.Name)) { dt.Add(style); tr.AddNewlyCreatedDBObject(style, true); }
+                style = (DimStyleTableRecord)tr.GetObject(dt[style.Name], OpenMode.ForWrite);
+                style.Dimscale = DimScale * DwgScale;
+                style.Dimtxsty = ids[0];
+                style.DimblkName = DimArrowBlock.ClosedFilled;
+                db.Dimstyle = style.ObjectId;
+                ids.Add(style.ObjectId);
+                ids[0].SetTextStyleProp(0, 0.7, 0, false, false, false, AnnotativeStates.False, false);
+                tr.Commit();
+            }
+            return ids;
+        }
         [MethodImpl(MethodImplOptions.NoInlining)]
 public static bool SetLayerColor(this Database db, string layerName, short colorIndex)
         {
             bool returnValue = true;
+            var layers = (LayerTable)db.LayerTableId.GetObject(OpenMode.ForRead);
+            if (!layers.Has(layerName)) return false;
+            ((LayerTableRecord)layers[layerName].GetObject(OpenMode.ForWrite)).Color = Autodesk.AutoCAD.Colors.Color.FromColorIndex(Autodesk.AutoCAD.Colors.ColorMethod.ByAci, colorIndex);
             return returnValue;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
 public static bool SetLayerLinetype(this Database db, string layerName, string linetype)
         {
             bool returnValue = true;
+            var layers = (LayerTable)db.LayerTableId.GetObject(OpenMode.ForRead);
+            var linetypes = (LinetypeTable)db.LinetypeTableId.GetObject(OpenMode.ForRead);
+            if (!layers.Has(layerName) || !linetypes.Has(linetype)) return false;
+            ((LayerTableRecord)layers[layerName].GetObject(OpenMode.ForWrite)).LinetypeObjectId = linetypes[linetype];
             return returnValue;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-public static void LoadLinetype(this Database db, string lineName) { }
+public static void LoadLinetype(this Database db, string lineName)
+        {
+            if (!((LinetypeTable)db.LinetypeTableId.GetObject(OpenMode.ForRead)).Has(lineName)) { db.LoadLineTypeFile(lineName, "acadiso.lin"); }
+        }
         [MethodImpl(MethodImplOptions.NoInlining)]
-public static void SetTextStyleProp(this ObjectId styleId, double textSize, double xscale, double obliquingAngle, bool isVertical, bool upsideDown, bool backwards, AnnotativeStates annotative, bool paperOrientation) { }
+public static void SetTextStyleProp(this ObjectId styleId, double textSize, double xscale, double obliquingAngle, bool isVertical, bool upsideDown, bool backwards, AnnotativeStates annotative, bool paperOrientation)
+        {
+            var style = (TextStyleTableRecord)styleId.GetObject(OpenMode.ForWrite);
+            style.TextSize = textSize;
+            style.XScale = xscale;
+            style.ObliquingAngle = obliquingAngle;
+            style.IsVertical = isVertical;
+            // Flag bit 2 mirrors the text backwards, bit 4 turns it upside down.
+            style.FlagBits = (byte)((backwards ? 2 : 0) | (upsideDown ? 4 : 0));
+            style.Annotative = annotative;
+            style.SetPaperOrientation(paperOrientation);
+        }
 
         /// <summary>
         /// A struct used only to hold static names, with no instance fields, so creating one

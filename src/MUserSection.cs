@@ -222,6 +222,48 @@ namespace obsaNex
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Operating()
 		{
+			Build();
+			ToModelSpace(Entities);
+		}
+
+		/// <summary>
+		/// Takes the section at Index from each collection whose flag is set and lays them side by
+		/// side: their outlines go to EntitiesSection, a name / area / weight row for each to
+		/// EntitiesTable under them, and both to Entities. The first one gives Name and SectionData.
+		/// </summary>
+		private void Build()
+		{
+			EntitiesSection = new List<Autodesk.AutoCAD.DatabaseServices.Entity>();
+			EntitiesTable = new List<Autodesk.AutoCAD.DatabaseServices.Entity>();
+			SectionData = null;
+			double x = 0;
+			void Pick<T>(bool flag, IList<T> sections, Func<T, List<Autodesk.AutoCAD.DatabaseServices.Polyline>> outline, Func<T, string> name)
+			{
+				if (!flag || sections == null || Index < 0 || Index >= sections.Count) return;
+				var lines = outline(sections[Index]);
+				var data = RegionData.From(lines);
+				if (SectionData == null) { SectionData = data; Name = name(sections[Index]); }
+				var extents = lines[0].GeometricExtents;
+				var move = Matrix3d.Displacement(new Vector3d(x - extents.MinPoint.X, -extents.MinPoint.Y, 0));
+				lines.ForEach(l => l.TransformBy(move));
+				EntitiesSection.AddRange(lines);
+				var row = new Autodesk.AutoCAD.DatabaseServices.DBText { Height = 10, Position = new Point3d(x, -20 - 15 * EntitiesTable.Count, 0) };
+				row.TextString = $"{name(sections[Index])}  A={data.Area:0.#} mm²  {data.Weight:0.##} kg/m";
+				EntitiesTable.Add(row);
+				x += extents.MaxPoint.X - extents.MinPoint.X + 50;
+			}
+			Pick(IsH1, H1Sections, s => new List<Autodesk.AutoCAD.DatabaseServices.Polyline> { s.GetPolyline() }, s => s.Name);
+			Pick(IsH12, H12Sections, s => new List<Autodesk.AutoCAD.DatabaseServices.Polyline> { s.GetPolyline() }, s => s.Name);
+			Pick(IsH21, H21Sections, s => new List<Autodesk.AutoCAD.DatabaseServices.Polyline> { s.GetPolyline() }, s => s.Name);
+			Pick(IsTube, TubeSections, s => s.GetPolyline(), s => s.Name);
+			Pick(IsBox, BoxSections, s => s.GetPolyline(), s => s.Name);
+			Pick(IsPipe, PipeSections, s => s.GetPolyline(), s => s.Name);
+			Pick(IsCao, CaoSections, s => s.GetPolyline(), s => s.Name);
+			Pick(IsJC, JCSections, s => s.GetPolyline(), s => s.Name);
+			Pick(IsJZ, JZSections, s => s.GetPolyline(), s => s.Name);
+			Pick(IsJZS, JZSSections, s => s.GetPolyline(), s => s.Name);
+			Entities = new List<Autodesk.AutoCAD.DatabaseServices.Entity>(EntitiesSection);
+			Entities.AddRange(EntitiesTable);
 		}
 
 		/// <summary>
@@ -231,6 +273,11 @@ namespace obsaNex
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Drawing(double dpiX, double dpiY)
 		{
+			Build();
+			// One screen millimetre to each 4 mm of section.
+			var scale = Matrix3d.Scaling(dpiX / 25.4 / 4, Point3d.Origin);
+			Entities.ForEach(e => e.TransformBy(scale));
+			Drawing(Entities);
 		}
 	}
 }
