@@ -16,7 +16,13 @@ namespace System.Windows
         internal double Left = double.NaN, Top = double.NaN;
         public double Opacity { get; set; } = 1;
         public bool Focus() => true;
+        protected virtual void OnMouseLeftButtonDown(System.Windows.Input.MouseButtonEventArgs e) { }
     }
+}
+
+namespace System.Windows.Input
+{
+    public class MouseButtonEventArgs : EventArgs { }
 }
 
 namespace System.Windows.Media

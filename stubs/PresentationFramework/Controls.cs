@@ -51,6 +51,9 @@ namespace System.Windows.Controls
         public static void SetTop(UIElement element, double length) => element.Top = length;
         public static double GetTop(UIElement element) => element.Top;
     }
+
+    /// <summary>The main window's layout root; only its type is reached here.</summary>
+    public class Grid : Panel { }
 }
 
 namespace System.Windows.Shapes
