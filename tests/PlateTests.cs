@@ -21,8 +21,12 @@ namespace obsaNex.Tests
         public void JointPlateOperatingDrawsThePlateOfTheCurrentType()
         {
             var db = Drawing.New();
-            Joint().Operating();
+            var joint = Joint();
+            joint.HasDim = true;
+            joint.DimScale = 2;
+            joint.Operating();
             var plate = Drawing.ModelSpace(db).OfType<Polyline>().Single();
+            Assert.Contains(Drawing.ModelSpace(db).OfType<Dimension>(), d => d.Measurement == 200 && d.Dimscale == 2);
             Assert.Equal("eSteel", plate.Layer);
             Assert.Equal(new Point2d(200, 300), plate.GetPoint2dAt(2));
         }
