@@ -29,8 +29,6 @@ protected override void OnMouseLeftButtonDown(MouseButtonEventArgs e)
 public About()
         {
             InitializeComponent();
-            // The licence state as the settings check reads it.
-            LicenseCodeFromUser_tb.Text = Properties.Settings.Default.IsValid ? "Licence valid" : "Licence not valid";
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
 private void ExitButton_Click(object b, RoutedEventArgs d)

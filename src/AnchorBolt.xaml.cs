@@ -45,6 +45,16 @@ namespace obsaNex
             InitializeComponent();
             Model = MainWindow.Model.MAnchorBolt;
             DataContext = Model;
+            Loaded += (s, e) => ShowPreview(PreviewHost);
+        }
+
+        /// <summary>
+        /// Moves the shared preview canvas into the host of the panel being shown.
+        /// </summary>
+        internal static void ShowPreview(ContentControl host)
+        {
+            if (GViewOption.Canvas.Parent is ContentControl previous) { previous.Content = null; }
+            host.Content = GViewOption.Canvas;
         }
 
         //实时显示表格绘制图像
@@ -75,12 +85,12 @@ namespace obsaNex
 
         private void DimScaleButton_Click(object sender, RoutedEventArgs e)
         {
-            Model.SetDimScale();
+            using (Acad.DocumentManager.MdiActiveDocument.LockDocument()) { Model.SetDimScale(); }
         }
 
         private void DimStyButton_Click(object sender, RoutedEventArgs e)
         {
-            Model.SetDimStyle();
+            using (Acad.DocumentManager.MdiActiveDocument.LockDocument()) { Model.SetDimStyle(); }
         }
 
         /// <summary>
@@ -168,12 +178,15 @@ namespace obsaNex
         {
 
             // The dialog gets this same Model as its DataContext, and ShowDialog blocks until the
-            // dialog closes.
+            // dialog closes; OK draws the bolt.
             var dlg = new AnchorBoltRampDialog
             {
                 DataContext = Model
             };
-            dlg.ShowDialog();
+            if (dlg.ShowDialog() == true)
+            {
+                using (Acad.DocumentManager.MdiActiveDocument.LockDocument()) { Model.Operating(); }
+            }
 
         }
 
@@ -195,7 +208,7 @@ namespace obsaNex
             // every click.
             if (this.Thumb0 != null)
             {
-                this.Model.WeldingHole();
+                using (Acad.DocumentManager.MdiActiveDocument.LockDocument()) { this.Model.WeldingHole(); }
                 this.Thumb0.Focus();
                 base.DataContext = null;
                 this.Thumb0 = null;

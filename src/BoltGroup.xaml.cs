@@ -50,6 +50,7 @@ namespace obsaNex
             this.InitializeComponent();
             this.Model = MainWindow.Model.MBoltGroup;
             base.DataContext = this.Model;
+            Loaded += (s, e) => AnchorBolt.ShowPreview(PreviewHost);
         }
 
         /// <summary>
@@ -81,12 +82,12 @@ namespace obsaNex
 
         private void DimScaleButton_Click(object sender, RoutedEventArgs e)
         {
-            this.Model.SetDimScale();
+            using (Acad.DocumentManager.MdiActiveDocument.LockDocument()) { this.Model.SetDimScale(); }
         }
 
         private void DimStyButton_Click(object sender, RoutedEventArgs e)
         {
-            this.Model.SetDimStyle();
+            using (Acad.DocumentManager.MdiActiveDocument.LockDocument()) { this.Model.SetDimStyle(); }
         }
         
         /// <summary>
@@ -180,12 +181,15 @@ namespace obsaNex
         private void SelectTubeButt_Click(object sender, RoutedEventArgs e)
         {
             // The dialog shares this Model as its DataContext and blocks until it closes, so
-            // anything it changes is on the model once ShowDialog returns.
+            // anything it changes is on the model once ShowDialog returns; OK draws the group.
             var dlg = new BoltGroupRampDialog
             {
                 DataContext = Model
             };
-            dlg.ShowDialog();
+            if (dlg.ShowDialog() == true)
+            {
+                using (Acad.DocumentManager.MdiActiveDocument.LockDocument()) { Model.Operating(); }
+            }
 
         }
         
@@ -206,7 +210,7 @@ namespace obsaNex
             // After that, each click redraws from Model.Entities and clears isMoved.
             if (this.Thumb0 != null) 
             {
-                this.Model.WeldingHole();
+                using (Acad.DocumentManager.MdiActiveDocument.LockDocument()) { this.Model.WeldingHole(); }
                 this.Thumb0.Focus();
                 base.DataContext = null;
                 this.Thumb0 = null;
@@ -234,7 +238,7 @@ namespace obsaNex
             this.Model.DrawingOffsetY =12;
             this.Thumb0.SetValue(Canvas.LeftProperty, this.Model.DrawingOffsetX);
             this.Thumb0.SetValue(Canvas.TopProperty, -16 - this.Model.DrawingOffsetY);
-            this.Model.WeldingHole();
+            using (Acad.DocumentManager.MdiActiveDocument.LockDocument()) { this.Model.WeldingHole(); }
 
             // WeldingHole is called before any of these redraws, so the rebuilt parts follow its
             // result.

@@ -59,25 +59,39 @@ public static ObjectIdCollection AddStyle(double DimScale, double DwgScale)
 public static bool SetLayerColor(this Database db, string layerName, short colorIndex)
         {
             bool returnValue = true;
-            var layers = (LayerTable)db.LayerTableId.GetObject(OpenMode.ForRead);
-            if (!layers.Has(layerName)) return false;
-            ((LayerTableRecord)layers[layerName].GetObject(OpenMode.ForWrite)).Color = Autodesk.AutoCAD.Colors.Color.FromColorIndex(Autodesk.AutoCAD.Colors.ColorMethod.ByAci, colorIndex);
+            using (var tr = db.TransactionManager.StartTransaction())
+            {
+                var layers = (LayerTable)tr.GetObject(db.LayerTableId, OpenMode.ForRead);
+                if (!layers.Has(layerName)) return false;
+                ((LayerTableRecord)tr.GetObject(layers[layerName], OpenMode.ForWrite)).Color = Autodesk.AutoCAD.Colors.Color.FromColorIndex(Autodesk.AutoCAD.Colors.ColorMethod.ByAci, colorIndex);
+                tr.Commit();
+            }
             return returnValue;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
 public static bool SetLayerLinetype(this Database db, string layerName, string linetype)
         {
             bool returnValue = true;
-            var layers = (LayerTable)db.LayerTableId.GetObject(OpenMode.ForRead);
-            var linetypes = (LinetypeTable)db.LinetypeTableId.GetObject(OpenMode.ForRead);
-            if (!layers.Has(layerName) || !linetypes.Has(linetype)) return false;
-            ((LayerTableRecord)layers[layerName].GetObject(OpenMode.ForWrite)).LinetypeObjectId = linetypes[linetype];
+            using (var tr = db.TransactionManager.StartTransaction())
+            {
+                var layers = (LayerTable)tr.GetObject(db.LayerTableId, OpenMode.ForRead);
+                var linetypes = (LinetypeTable)tr.GetObject(db.LinetypeTableId, OpenMode.ForRead);
+                if (!layers.Has(layerName) || !linetypes.Has(linetype)) return false;
+                ((LayerTableRecord)tr.GetObject(layers[layerName], OpenMode.ForWrite)).LinetypeObjectId = linetypes[linetype];
+                tr.Commit();
+            }
             return returnValue;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
 public static void LoadLinetype(this Database db, string lineName)
         {
-            if (!((LinetypeTable)db.LinetypeTableId.GetObject(OpenMode.ForRead)).Has(lineName)) { db.LoadLineTypeFile(lineName, "acadiso.lin"); }
+            bool has;
+            using (var tr = db.TransactionManager.StartTransaction())
+            {
+                has = ((LinetypeTable)tr.GetObject(db.LinetypeTableId, OpenMode.ForRead)).Has(lineName);
+                tr.Commit();
+            }
+            if (!has) { db.LoadLineTypeFile(lineName, "acadiso.lin"); }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
 public static void SetTextStyleProp(this ObjectId styleId, double textSize, double xscale, double obliquingAngle, bool isVertical, bool upsideDown, bool backwards, AnnotativeStates annotative, bool paperOrientation)

@@ -40,7 +40,8 @@ namespace obsaNex
             var hidden = Common.GetLayer(hiddenLayer, System.Drawing.Color.Gray).Id;
             foreach (var y in new[] { -d / 2, d / 2 })
                 Entity.Add(new Line(new Point3d(washerStart, y, 0), new Point3d(nutEnd, y, 0)) { LayerId = hidden });
-            var scale = Matrix3d.Scaling(dpiX / 25.4, Point3d.Origin);
+            // Placed at the bolt's Distance from the column centre, then scaled.
+            var scale = Matrix3d.Scaling(dpiX / 25.4, Point3d.Origin) * Matrix3d.Displacement(new Vector3d(Bolt.Distance, 0, 0));
             Entity.ForEach(e => e.TransformBy(scale));
             TopView = new HighBoltView { Source = head, Value = Bolt.Angle * System.Math.PI / 180 };
             return this;

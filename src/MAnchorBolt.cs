@@ -47,13 +47,14 @@ namespace obsaNex
         public double Len { get; set; }
         /// <summary>
         /// Draws the bolt into model space: with IsFrontView its elevation, a shank of the bolt's
-        /// diameter from BaseLength below the base to Len above it with a 4d hook at the foot; with
-        /// IsTopView its plan, the bolt circle at Distance from the column centre, turned by Angle
-        /// (degrees).
+        /// diameter from BaseLength below the base to Len above it with a 4d hook at the foot, at
+        /// the bolt's x; with IsTopView, below the elevation, its plan, the bolt circle at Distance
+        /// from the column centre, turned by Angle (degrees).
         /// </summary>
         public void Operating()
         {
             var d = (double)Diameter;
+            var a = Angle * Math.PI / 180.0;
             Entities = new List<Entity>();
             if (IsFrontView)
             {
@@ -65,13 +66,14 @@ namespace obsaNex
                 pl.AddVertexAt(4, new Point2d(d / 2, -BaseLength + d), 0, 0, 0);
                 pl.AddVertexAt(5, new Point2d(d / 2, Len), 0, 0, 0);
                 pl.Closed = true;
-                pl.TransformBy(Matrix3d.Displacement(new Vector3d(Distance, 0, 0)));
+                pl.TransformBy(Matrix3d.Displacement(new Vector3d(Distance * Math.Cos(a), 0, 0)));
                 Entities.Add(pl);
             }
             if (IsTopView)
             {
-                var a = Angle * Math.PI / 180.0;
-                Entities.Add(new Circle(new Point3d(Distance * Math.Cos(a), Distance * Math.Sin(a), 0), Vector3d.ZAxis, d / 2));
+                // The plan's column centre, low enough that the circle stays 1.5d below the foot.
+                var planCentre = -BaseLength - Distance - 2 * d;
+                Entities.Add(new Circle(new Point3d(Distance * Math.Cos(a), planCentre + Distance * Math.Sin(a), 0), Vector3d.ZAxis, d / 2));
             }
             ToModelSpace(Entities);
         }

@@ -83,10 +83,12 @@ namespace obsaNex
         public void Operating()
         {
             Compute();
-            Build(1.0);
-            ToModelSpace(Entities.Concat(UpDim).Concat(LeftDim).Concat(RightDim).ToList());
+            Build();
+            written = Entities.Concat(UpDim).Concat(LeftDim).Concat(RightDim).ToList();
+            ToModelSpace(written);
         }
-        public void Drawing(double dpiX, double dpiY) { Build(dpiX / 25.4); }       // 绘制
+        // The preview is in millimetres, as the panel's tables and dimensions are; MultiView zooms it.
+        public void Drawing(double dpiX, double dpiY) { Build(); Drawing(Entities.Concat(UpDim).Concat(LeftDim).Concat(RightDim).ToList()); }       // 绘制
         public void WordOut() { Compute(); WriteWord("BoltGroup.docx"); }
         #endregion
 
@@ -113,26 +115,35 @@ namespace obsaNex
         public double BeamFlangeUp { get; set; }
         public double BeamFlangeDown { get; set; }
 
+        /// <summary>
+        /// What the last Operating wrote into the drawing, for discard to erase.
+        /// </summary>
+        List<Entity> written = new List<Entity>();
+
         public MBoltGroup()
         {
             Entities = new List<Entity>();
         }
 
         /// <summary>
-        /// Bolt count of both layouts, the forces on the most loaded bolt (kN) and the friction
-        /// capacities of one bolt: 0.9 μ P in shear, 0.8 P in tension.
+        /// Bolt count of both layouts, the forces on the most loaded bolt (kN; 0 with no bolts) and
+        /// the friction capacities of one bolt: 0.9 μ P in shear, 0.8 P in tension. MomentZ turns
+        /// the group about its centre, adding MomentZ · r / Σr² across each bolt's radius r.
         /// </summary>
         void Compute()
         {
             var bolts = Centres();
-            if (bolts.Count == 0) return;
-            var sumY2 = bolts.Sum(p => p.Y * p.Y);
-            var yMax = bolts.Max(p => Math.Abs(p.Y));
-            ShearForceBolt = Math.Sqrt(ShearY * ShearY + NormalX * NormalX) / bolts.Count;
-            TensileForceBolt = NormalZ / bolts.Count + (sumY2 == 0 ? 0 : MomentX * 1000 * yMax / sumY2);
             AxialForce = 0.9 * FrictionCoefficient * Load;
             ShearForce = AxialForce;
             TensileForce = 0.8 * Load;
+            ShearForceBolt = TensileForceBolt = 0;
+            if (bolts.Count == 0) return;
+            var sumY2 = bolts.Sum(p => p.Y * p.Y);
+            var yMax = bolts.Max(p => Math.Abs(p.Y));
+            var sumR2 = bolts.Sum(p => p.X * p.X + p.Y * p.Y);
+            var torsion = sumR2 == 0 ? 0 : MomentZ * 1000 / sumR2;
+            ShearForceBolt = bolts.Max(p => Math.Sqrt(Math.Pow(NormalX / bolts.Count - torsion * p.Y, 2) + Math.Pow(ShearY / bolts.Count + torsion * p.X, 2)));
+            TensileForceBolt = NormalZ / bolts.Count + (sumY2 == 0 ? 0 : MomentX * 1000 * yMax / sumY2);
         }
 
         /// <summary>
@@ -155,9 +166,11 @@ namespace obsaNex
         }
 
         /// <summary>
-        /// Plate, bolt holes and dimensions at s units per millimetre, plate centre at the origin.
+        /// Plate, bolt holes and dimensions in millimetres, the plate's top edge on y = 0 and its
+        /// right edge 100 left of the origin, where the panel adds the floor and flange dimensions
+        /// 100 below the plate.
         /// </summary>
-        void Build(double s)
+        void Build()
         {
             LeftW = DisColumnEdgeL + (NumColumns == 0 ? 0 : (NumColumns - 1) * DisColumn) + DisColumnEdgeR;
             LeftL = DisRowEdgeU + (NumRows == 0 ? 0 : (NumRows - 1) * DisRow) + DisRowEdgeD;
@@ -188,19 +201,20 @@ namespace obsaNex
                 Entities.Add(new Circle(new Point3d(c.X, c.Y, 0), Vector3d.ZAxis, InitialDistance / 2));
             LeftDic = new Dictionary<string, double> { { "U", DisRowEdgeU }, { "S", DisRow }, { "N", NumRows }, { "D", DisRowEdgeD } };
             UpDic = new Dictionary<string, double> { { "L", DisColumnEdgeL }, { "S", DisColumn }, { "N", NumColumns }, { "R", DisColumnEdgeR } };
-            LeftBasePoint = new Point2d((left - 150) * s, top * s);
-            UpBasePoint = new Point2d(left * s, (top + 150) * s);
-            var scale = Matrix3d.Scaling(s, Point3d.Origin);
-            Entities.ForEach(e => e.TransformBy(scale));
-            UpDim.Concat(LeftDim).Concat(RightDim).ForEach(e => e.TransformBy(scale));
+            double dx = -100 - left - LeftW, dy = -top;
+            LeftBasePoint = new Point2d(left - 150 + dx, top + dy);
+            UpBasePoint = new Point2d(left + dx, top + 150 + dy);
+            var place = Matrix3d.Displacement(new Vector3d(dx, dy, 0));
+            Entities.ForEach(e => e.TransformBy(place));
+            UpDim.Concat(LeftDim).Concat(RightDim).ForEach(e => e.TransformBy(place));
         }
 
         public void PreviewsModel() => Drawing(96.0, 96.0);
 
         /// <summary>
-        /// Erases what was drawn, as the welding-hole model does with its entities.
+        /// Erases what Operating drew, as the welding-hole model does with its entities.
         /// </summary>
-        public void WeldingHole() => new MWeldingHole { Entities = Entities }.WeldingHole();
+        public void WeldingHole() => new MWeldingHole { Entities = written }.WeldingHole();
 
         /// <summary>
         /// Adds dimensions to the preview.

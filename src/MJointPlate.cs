@@ -1,9 +1,9 @@
 /*
  * Holds the settings for one joint: four flags for the stiffener and connecting-plate groups, and
  * four observable collections holding those plates. It also holds a type index, two mirror flags,
- * a dimension flag and a list of drawing entities. Operating and Drawing have empty bodies, so
- * nothing in this class reads the settings, and they matter only to code that reads the
- * properties. The constructor creates none of the collections or the Entities list, so each stays
+ * a dimension flag and a list of drawing entities. Operating and Drawing lay out the plate of the
+ * current type from each group that is on. The constructor creates none of the collections or the
+ * Entities list, so each stays
  * null until a caller assigns it. Entities is left out of XML serialization, while the collections
  * and flags are written.
  */
@@ -194,8 +194,9 @@ namespace obsaNex
 
         /// <summary>
         /// The plate of the current type (Index) from each group that is switched on, left to
-        /// right 100 apart, mirrored as flagged, at s units per millimetre. A group that is off,
-        /// empty or has no plate at Index adds nothing.
+        /// right 100 apart past their dimensions (100 × DwgScale out, text 15 × DwgScale ×
+        /// DimScale), mirrored as flagged, at s units per millimetre. A group that is off, empty
+        /// or has no plate at Index adds nothing.
         /// </summary>
         List<Entity> Build(double s)
         {
@@ -207,7 +208,7 @@ namespace obsaNex
                 var part = draw(plates[Index]);
                 part.ForEach(e => e.TransformBy(Matrix3d.Displacement(new Vector3d(x, 0, 0))));
                 entities.AddRange(part);
-                x += width(plates[Index]) + 100;
+                x += width(plates[Index]) + 100 + (HasDim ? (100 + 15 * DimScale) * DwgScale : 0);
             }
             Add(IsStiffener1, Stiffeners1, p => ((Stiffener1)p).X1, p => ((Stiffener1)p).GetPolyline(HasDim, eStr_X, DimScale, DwgScale));
             Add(IsStiffener2, Stiffeners2, p => ((Stiffener2)p).X1, p => ((Stiffener2)p).GetPolyline(HasDim, eStr_X, DimScale, DwgScale));

@@ -349,8 +349,8 @@ namespace obsaNex
             SigmaMax = AxialForce * 1e3 / Area + MomentX * 1e6 * (web / 2) / InertiaX;
             SigmaMin = AxialForce * 1e3 / Area - MomentX * 1e6 * (web / 2) / InertiaX;
             Alpha0 = SigmaMax == 0 ? 0 : (SigmaMax - SigmaMin) / SigmaMax;
-            // Tube limits take εk², the others εk.
-            for (int i = 0; i < f.Length; i++) f[i] *= Epsilon_k;
+            // Tube limits take εk², the others εk; the H flange's S5 limit (20) takes none.
+            for (int i = 0; i < 4; i++) f[i] *= Epsilon_k;
             var a = Alpha0;
             w = IsColumn ? new[] { (33 + 13 * Math.Pow(a, 1.3)) * Epsilon_k, (38 + 13 * Math.Pow(a, 1.39)) * Epsilon_k, (40 + 18 * Math.Pow(a, 1.5)) * Epsilon_k, (45 + 25 * Math.Pow(a, 1.66)) * Epsilon_k, 250 }
                 : new[] { 65 * Epsilon_k, 72 * Epsilon_k, 93 * Epsilon_k, 124 * Epsilon_k, 250 };
@@ -363,7 +363,7 @@ namespace obsaNex
             Entities.Clear();
             if (IsHSection) { DrawHSection(); } else if (IsBoxSection) { Box(); } else { Circle(); }
             var axis = new Point3d(FlangeWidth, depth / 2, 0);
-            Entities.AddRange(IsS5 ? AxisInCAD5("b/t", f[0], f[1], f[2], f[3], f[4], axis) : AxisInCAD4("D/t", f[0], f[1], f[2], f[3], axis));
+            Entities.AddRange(IsS5 ? AxisInCAD5("b/t", f[0], f[1], f[2], f[3], f[4], axis) : AxisInCAD4(IsBoxSection ? "b0/t" : "D/t", f[0], f[1], f[2], f[3], axis));
             Entities.AddRange(ArrowTextInCAD(CompressiveFlangeRatio.ToString("0.##"), axis + new Vector3d((FS == 0 ? 5.5 : FS - 0.5) * AxisStep, 0, 0)));
             if (!IsHSection && !IsBoxSection) return;
             axis += new Vector3d(0, -4 * AxisStep, 0);

@@ -160,6 +160,8 @@ namespace obsaNex
                     Point2d P2 = UpperFlange.GetPoint2dAt((i + 1) % UpperFlange.NumberOfVertices);
                     Point2d P3 = UpperFlange.GetPoint2dAt((i + 2) % UpperFlange.NumberOfVertices);
                     int j = (i + 1) % UpperFlange.NumberOfVertices;
+                    // A repeated vertex (an outline closed on its first point) has no direction.
+                    if (P1.GetDistanceTo(P2) == 0 || P2.GetDistanceTo(P3) == 0) continue;
 
                     // Worked example: for P1 (0,0), P2 (10,0) and P3 (10,10), v01 is (1,0), v02 is
                     // (0,1), v1 is about (0.707,0.707) and v2 is (0,1). With Height_C 5 and j = 1,
@@ -196,6 +198,7 @@ namespace obsaNex
                     Point2d P2 = UpperFlange.GetPoint2dAt((i + 1) % UpperFlange.NumberOfVertices);
                     Point2d P3 = UpperFlange.GetPoint2dAt((i + 2) % UpperFlange.NumberOfVertices);
                     int j = (i + 1) % UpperFlange.NumberOfVertices;
+                    if (P1.GetDistanceTo(P2) == 0 || P2.GetDistanceTo(P3) == 0) continue;
 
                     Vector2d v01 = P1.GetVectorTo(P2).DivideBy(P1.GetDistanceTo(P2));
                     Vector2d v02 = P2.GetVectorTo(P3).DivideBy(P2.GetDistanceTo(P3));
@@ -211,6 +214,7 @@ namespace obsaNex
                 }
                 #endregion
             }
+            Entities = entities;
             ToModelSpace(entities);
         }
 

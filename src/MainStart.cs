@@ -44,6 +44,7 @@ namespace obsaNex
         {
             UserPath = Properties.Settings.Default.UserPath;
             ProjectName = Properties.Settings.Default.ProjectName;
+            MainWindow.Model = LoadProject() ?? MainWindow.Model;
             SystemEvents.SessionEnding += new SessionEndingEventHandler(OnSessionEnding);
         }
 

@@ -82,7 +82,6 @@ namespace obsaNex
         private void Restore_Click(object b, RoutedEventArgs d)
         {
             WindowState = WindowState.Normal;
-            Model = MainStart.LoadProject() ?? Model;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -56,7 +56,7 @@ namespace obsaNex
             }
             if (Type == "Q235")
             {
-                Strength=235;ShearStrength=98;
+                Strength=235;ShearStrength=98;Epsilon_k = 1;
             }
             if (Type=="P275" || Type=="Q275")
             {

@@ -34,15 +34,15 @@ namespace eSteel
         public double Thickness { get; set; }
 
         /// <summary>
-        /// Outer and inner circle, each as two half-circle arcs.
+        /// Outer and inner circle about (0, D/2), each as two half-circle arcs.
         /// </summary>
-        public List<Polyline> GetPolyline() => new List<Polyline> { Ring(Diameter / 2), Ring(Diameter / 2 - Thickness) };
+        public List<Polyline> GetPolyline() => new List<Polyline> { Ring(Diameter / 2, Diameter / 2), Ring(Diameter / 2, Diameter / 2 - Thickness) };
 
-        static Polyline Ring(double r)
+        static Polyline Ring(double centreY, double r)
         {
             var pl = new Polyline(2) { Closed = true };
-            pl.AddVertexAt(0, new Point2d(-r, r), 1, 0, 0);
-            pl.AddVertexAt(1, new Point2d(r, r), 1, 0, 0);
+            pl.AddVertexAt(0, new Point2d(-r, centreY), 1, 0, 0);
+            pl.AddVertexAt(1, new Point2d(r, centreY), 1, 0, 0);
             return pl;
         }
     }
@@ -91,13 +91,16 @@ namespace eSteel
         public List<Polyline> GetPolyline() => new List<Polyline> { Z(Height, Width, Lip, Thickness, 90) };
 
         /// <summary>
-        /// Lips at angle (degrees) to the flanges; 90 turns them square.
+        /// Lips at angle (degrees) to the flanges; 90 turns them square. Each lip's inner face runs
+        /// t inside its outer face, so the inner corner sits t (1 + cos) / sin in from the flange
+        /// end and the inner tip t / sin in from the outer tip.
         /// </summary>
         internal static Polyline Z(double h, double b, double a, double t, double angle)
         {
-            double dx = a * Math.Cos(angle * Math.PI / 180), dy = a * Math.Sin(angle * Math.PI / 180);
-            return ProfileOutline.Corners(b - dx, h - dy, 0, b, h, 0, 0, h, 0, 0, t, 0, 2 * t - b + dx, t, 0, 2 * t - b + dx, dy, 0,
-                t - b + dx, dy, 0, t - b, 0, 0, t, 0, 0, t, h - t, 0, b - t, h - t, 0, b - t - dx, h - dy, 0);
+            double sin = Math.Sin(angle * Math.PI / 180), cos = Math.Cos(angle * Math.PI / 180), dx = a * cos, dy = a * sin;
+            double corner = t * (1 + cos) / sin, tip = t / sin;
+            return ProfileOutline.Corners(b - dx, h - dy, 0, b, h, 0, 0, h, 0, 0, t, 0, t - b + corner, t, 0, t - b + dx + tip, dy, 0,
+                t - b + dx, dy, 0, t - b, 0, 0, t, 0, 0, t, h - t, 0, b - corner, h - t, 0, b - dx - tip, h - dy, 0);
         }
     }
 

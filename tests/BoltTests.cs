@@ -24,13 +24,15 @@ namespace obsaNex.Tests
         public void AnchorBoltOperatingDrawsFrontAndTopViews()
         {
             var db = Drawing.New();
-            new MAnchorBolt { Diameter = 24, Distance = 100, Angle = 90, BaseLength = 500, Len = 150, IsFrontView = true, IsTopView = true }.Operating();
+            new MAnchorBolt { Diameter = 24, Distance = 100, Angle = 60, BaseLength = 500, Len = 150, IsFrontView = true, IsTopView = true }.Operating();
             var drawn = Drawing.ModelSpace(db);
             var bolt = drawn.OfType<Polyline>().Single();
-            Assert.Equal(88, bolt.GetPoint2dAt(0).X, 6);
+            Assert.Equal(50 - 12, bolt.GetPoint2dAt(0).X, 6);
             Assert.Equal(-500, bolt.GetPoint2dAt(1).Y, 6);
+            // The plan lies under the elevation, at the same x.
             var plan = drawn.OfType<Circle>().Single();
-            Assert.Equal(100, plan.Center.Y, 6);
+            Assert.Equal(50, plan.Center.X, 6);
+            Assert.True(plan.Center.Y + plan.Radius < -500);
             Assert.Equal(12, plan.Radius, 6);
         }
 
@@ -56,6 +58,11 @@ namespace obsaNex.Tests
             Assert.Equal(10, group.ShearForceBolt, 6);
             Assert.Equal(20 + 16000.0 * 80 / (4 * 6400), group.TensileForceBolt, 6);
             Assert.Equal(0.9 * 0.45 * 155, group.ShearForce, 6);
+
+            // Discard after a preview still erases what Operating drew, dimensions included.
+            group.PreviewsModel();
+            group.WeldingHole();
+            Assert.Empty(Drawing.ModelSpace(db));
         }
 
         [Fact]

@@ -11,11 +11,14 @@ namespace obsaNex.Tests
             var db = Drawing.New();
             new MBoltGroup { DimScale = 2, DwgScale = 10 }.SetDimStyle();
             var ids = DimStyles.AddStyle(3);
-            var style = (DimStyleTableRecord)ids[1].GetObject(OpenMode.ForRead);
-            Assert.Equal("obsaNex", style.Name);
-            Assert.Equal(3, style.Dimscale);
-            Assert.Equal(db.Dimstyle, style.ObjectId);
-            Assert.Equal(0.7, ((TextStyleTableRecord)style.Dimtxsty.GetObject(OpenMode.ForRead)).XScale);
+            using (db.TransactionManager.StartTransaction())
+            {
+                var style = (DimStyleTableRecord)ids[1].GetObject(OpenMode.ForRead);
+                Assert.Equal("obsaNex", style.Name);
+                Assert.Equal(3, style.Dimscale);
+                Assert.Equal(db.Dimstyle, style.ObjectId);
+                Assert.Equal(0.7, ((TextStyleTableRecord)style.Dimtxsty.GetObject(OpenMode.ForRead)).XScale);
+            }
         }
 
         [Fact]
@@ -24,17 +27,21 @@ namespace obsaNex.Tests
             var db = Drawing.New();
             Assert.False(db.SetLayerColor("none", 1));
             Assert.True(db.SetLayerColor("0", 1));
-            Assert.Equal(1, ((LayerTableRecord)((LayerTable)db.LayerTableId.GetObject(OpenMode.ForRead))["0"].GetObject(OpenMode.ForRead)).Color.ColorIndex);
+            using (db.TransactionManager.StartTransaction())
+                Assert.Equal(1, ((LayerTableRecord)((LayerTable)db.LayerTableId.GetObject(OpenMode.ForRead))["0"].GetObject(OpenMode.ForRead)).Color.ColorIndex);
             Assert.False(db.SetLayerLinetype("0", "DASHED"));
             db.LoadLinetype("DASHED");
             db.LoadLinetype("DASHED");
             Assert.True(db.SetLayerLinetype("0", "DASHED"));
 
-            db.Textstyle.SetTextStyleProp(5, 0.8, 0.2, true, true, false, AnnotativeStates.True, true);
-            var text = (TextStyleTableRecord)db.Textstyle.GetObject(OpenMode.ForRead);
-            Assert.Equal(4, text.FlagBits);
-            Assert.True(text.PaperOrientation);
-            Assert.Equal(5, text.TextSize);
+            using (db.TransactionManager.StartTransaction())
+            {
+                db.Textstyle.SetTextStyleProp(5, 0.8, 0.2, true, true, false, AnnotativeStates.True, true);
+                var text = (TextStyleTableRecord)db.Textstyle.GetObject(OpenMode.ForRead);
+                Assert.Equal(4, text.FlagBits);
+                Assert.True(text.PaperOrientation);
+                Assert.Equal(5, text.TextSize);
+            }
         }
     }
 }

@@ -21,9 +21,12 @@ namespace obsaNex.Tests
 
         public static List<Entity> ModelSpace(Database db)
         {
-            var bt = (BlockTable)db.BlockTableId.GetObject(OpenMode.ForRead);
-            var ms = (BlockTableRecord)bt[BlockTableRecord.ModelSpace].GetObject(OpenMode.ForRead);
-            return ms.Select(id => (Entity)id.GetObject(OpenMode.ForRead)).Where(e => !e.IsErased).ToList();
+            using (db.TransactionManager.StartTransaction())
+            {
+                var bt = (BlockTable)db.BlockTableId.GetObject(OpenMode.ForRead);
+                var ms = (BlockTableRecord)bt[BlockTableRecord.ModelSpace].GetObject(OpenMode.ForRead);
+                return ms.Select(id => (Entity)id.GetObject(OpenMode.ForRead)).Where(e => !e.IsErased).ToList();
+            }
         }
 
         public static ObjectId Add(Database db, Entity entity)

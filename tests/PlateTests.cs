@@ -71,6 +71,9 @@ namespace obsaNex.Tests
             hole.IsFEMA = true;
             hole.Operating();
             Assert.Equal(4 + 8, Drawing.ModelSpace(db).Count - 1);
+            // Discard erases the last run only.
+            hole.WeldingHole();
+            Assert.Equal(4, Drawing.ModelSpace(db).Count - 1);
         }
 
         [Fact]

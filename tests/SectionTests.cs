@@ -28,6 +28,9 @@ namespace obsaNex.Tests
             Assert.Equal(1, thick.FS);
             Assert.Equal(5, thin.FS);
             Assert.Equal(0.8136, thick.Epsilon_k, 4);
+            // S1–S4 take εk, the S5 limit does not.
+            Assert.Equal(15 * thick.Epsilon_k, thick.FlangeSlenderness4, 6);
+            Assert.Equal(20, thick.FlangeSlenderness5);
             // Pure compression: α0 = 0, web (400 - 40) / 10 = 36 is past 40 εk and within 45 εk.
             Assert.Equal(0, thick.Alpha0);
             Assert.Equal(4, thick.YS);

@@ -6,12 +6,13 @@ namespace obsaNex.Tests
     public class StartTests
     {
         [Fact]
-        public void TerminateSavesTheModelAndLoadProjectRestoresIt()
+        public void TerminateSavesTheModelAndTheNextStartLoadsIt()
         {
             var start = new MainStart();
             start.Initialize();
             Assert.Equal("obsaNex", MainStart.ProjectName);
-            MainStart.UserPath = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
+            // The settings give no user path: the project is obsaNex.xml in the working directory.
+            File.Delete(MainStart.ProjectFile);
             Assert.Null(MainStart.LoadProject());
 
             MainWindow.Model = new MainModel { TabItemSelect = 1 };
@@ -21,7 +22,10 @@ namespace obsaNex.Tests
             MainWindow.Model.MJointPlate.Stiffeners1 = new System.Collections.ObjectModel.ObservableCollection<Stiffener1> { new Stiffener1 { X1 = 200 } };
             start.Terminate();
 
-            var saved = MainStart.LoadProject();
+            MainWindow.Model = new MainModel();
+            start.Initialize();
+            var saved = MainWindow.Model;
+            File.Delete(MainStart.ProjectFile);
             Assert.Equal(1, saved.TabItemSelect);
             Assert.Equal(123, saved.MAnchorBolt.Distance);
             Assert.Equal(3u, saved.MBoltGroup.NumRows);

@@ -54,6 +54,11 @@ namespace Autodesk.AutoCAD.ApplicationServices
         }
     }
 
+    public sealed class DocumentLock : IDisposable
+    {
+        public void Dispose() { }
+    }
+
     public class DocumentCollection
     {
         Document active;
@@ -73,6 +78,9 @@ namespace Autodesk.AutoCAD.ApplicationServices
         internal Document(Database db) { Database = db; Editor = new Editor(db); }
         public Database Database { get; }
         public Editor Editor { get; }
+
+        /// <summary>The host's lock that a modeless window takes before it writes; here nothing else writes.</summary>
+        public DocumentLock LockDocument() => new DocumentLock();
 
         /// <summary>The host runs the string as typed at its command line once the current command ends.</summary>
         public void SendStringToExecute(string command, bool activate, bool wrapUpInactiveDoc, bool echoCommand)
@@ -119,7 +127,7 @@ namespace Autodesk.AutoCAD.EditorInput
             while (PendingPicks.Count > 0)
             {
                 var id = PendingPicks.Dequeue();
-                if (!id.IsNull && !id.IsErased && id.Database == db && id.GetObject(OpenMode.ForRead) is Entity e)
+                if (!id.IsNull && !id.IsErased && id.Database == db && id.Target is Entity e)
                     return new PromptEntityResult(PromptStatus.OK, id, e.GeometricExtents.MinPoint);
                 WriteMessage("\n*Invalid selection*");
             }

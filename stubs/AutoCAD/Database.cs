@@ -1,7 +1,8 @@
 /*
  * STAND-IN for the CAD host's drawing database (Autodesk.AutoCAD.DatabaseServices), written for
  * running the plug-in off the host: an in-memory database with symbol tables, model space and
- * transactions that roll back what they added unless committed. Only the members the plug-in calls.
+ * transactions that open its objects and roll back what they added unless committed. Only the
+ * members the plug-in calls.
  */
 using System;
 using System.Collections;
@@ -25,9 +26,12 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public bool IsErased => Target != null && Target.IsErased;
         public Database Database => Target?.Database;
 
+        /// <summary>As on the host, only inside a transaction, which keeps it open until it ends.</summary>
         public DBObject GetObject(OpenMode mode)
         {
             if (Target == null) throw new InvalidOperationException("eNullObjectId");
+            var top = Target.Database?.TransactionManager.TopTransaction ?? throw new InvalidOperationException("eNoActiveTransactions");
+            if (mode == OpenMode.ForWrite) top.OpenForWrite(Target);
             return Target;
         }
 
@@ -56,6 +60,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public ObjectId OwnerId { get; internal set; }
         public Database Database { get; internal set; }
         public bool IsErased { get; private set; }
+        public bool IsWriteEnabled { get; internal set; }
         public bool IsDisposed { get; private set; }
         public void Erase() { IsErased = true; }
         public void Dispose() { IsDisposed = true; }
@@ -77,6 +82,12 @@ namespace Autodesk.AutoCAD.DatabaseServices
             (Find(name) ?? throw new KeyNotFoundException("eKeyNotFound: " + name)).ObjectId;
 
         public ObjectId Add(SymbolTableRecord record)
+        {
+            if (!IsWriteEnabled) throw new InvalidOperationException("eNotOpenForWrite");
+            return Insert(record);
+        }
+
+        internal ObjectId Insert(SymbolTableRecord record)
         {
             if (string.IsNullOrEmpty(record.Name)) throw new ArgumentException("eInvalidInput: a record needs a name");
             if (Has(record.Name)) throw new ArgumentException("eDuplicateRecordName: " + record.Name);
@@ -175,11 +186,11 @@ namespace Autodesk.AutoCAD.DatabaseServices
             foreach (var t in new SymbolTable[] { blocks, layers, linetypes, textStyles, dimStyles }) t.Database = this;
             TransactionManager = new TransactionManager(this);
             if (!buildDefaultDrawing) return;
-            CurrentSpaceId = blocks.Add(new BlockTableRecord { Name = BlockTableRecord.ModelSpace });
-            foreach (var n in new[] { "ByBlock", "ByLayer", "Continuous" }) linetypes.Add(new LinetypeTableRecord { Name = n });
-            Clayer = layers.Add(new LayerTableRecord { Name = "0", LinetypeObjectId = linetypes["Continuous"] });
-            Textstyle = textStyles.Add(new TextStyleTableRecord { Name = "Standard" });
-            Dimstyle = dimStyles.Add(new DimStyleTableRecord { Name = "Standard", Dimtxsty = Textstyle });
+            CurrentSpaceId = blocks.Insert(new BlockTableRecord { Name = BlockTableRecord.ModelSpace });
+            foreach (var n in new[] { "ByBlock", "ByLayer", "Continuous" }) linetypes.Insert(new LinetypeTableRecord { Name = n });
+            Clayer = layers.Insert(new LayerTableRecord { Name = "0", LinetypeObjectId = linetypes["Continuous"] });
+            Textstyle = textStyles.Insert(new TextStyleTableRecord { Name = "Standard" });
+            Dimstyle = dimStyles.Insert(new DimStyleTableRecord { Name = "Standard", Dimtxsty = Textstyle });
         }
 
         public ObjectId BlockTableId => blocks.ObjectId;
@@ -201,7 +212,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         {
             if (string.IsNullOrWhiteSpace(name)) throw new ArgumentException("eInvalidInput: linetype name");
             if (linetypes.Has(name)) throw new ArgumentException("eDuplicateRecordName: " + name);
-            linetypes.Add(new LinetypeTableRecord { Name = name, AsciiDescription = name + " (" + fileName + ")" });
+            linetypes.Insert(new LinetypeTableRecord { Name = name, AsciiDescription = name + " (" + fileName + ")" });
         }
 
         internal void Created(DBObject o) => TransactionManager.TopTransaction?.Track(o);
@@ -231,10 +242,16 @@ namespace Autodesk.AutoCAD.DatabaseServices
     {
         readonly TransactionManager manager;
         readonly List<DBObject> created = new List<DBObject>();
+        readonly List<DBObject> writing = new List<DBObject>();
         bool ended;
         internal Transaction(TransactionManager manager) { this.manager = manager; }
 
         internal void Track(DBObject o) => created.Add(o);
+
+        internal void OpenForWrite(DBObject o)
+        {
+            if (!o.IsWriteEnabled) { o.IsWriteEnabled = true; writing.Add(o); }
+        }
 
         public DBObject GetObject(ObjectId id, OpenMode mode) => id.GetObject(mode);
 
@@ -252,7 +269,13 @@ namespace Autodesk.AutoCAD.DatabaseServices
             End();
         }
 
-        void End() { if (!ended) { ended = true; manager.Ended(this); } }
+        void End()
+        {
+            if (ended) return;
+            ended = true;
+            writing.ForEach(o => o.IsWriteEnabled = false);
+            manager.Ended(this);
+        }
 
         public void Dispose() { if (!ended) Abort(); }
     }

@@ -48,5 +48,15 @@ namespace System.Windows.Media
         public Color Color { get; set; }
     }
 
+    public static class Brushes
+    {
+        public static SolidColorBrush Black => new SolidColorBrush(Colors.Black);
+    }
+
+    public sealed class PointCollection : System.Collections.Generic.List<Point>
+    {
+        public PointCollection(System.Collections.Generic.IEnumerable<Point> points) : base(points) { }
+    }
+
     public abstract class ImageSource : DependencyObject { }
 }

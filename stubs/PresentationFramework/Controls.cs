@@ -1,7 +1,8 @@
 /*
  * STAND-IN for WPF's PresentationFramework, for running the plug-in's model code where WPF cannot
  * run. Only the types the plug-in's classes derive from or call at run time: element sizes, a
- * canvas with its children and positions, rectangles; windows exist as types but show nothing.
+ * canvas with its children and positions, shapes and text blocks; windows exist as types but show
+ * nothing.
  */
 using System.Collections.Generic;
 using System.Windows.Controls;
@@ -54,6 +55,11 @@ namespace System.Windows.Controls
 
     /// <summary>The main window's layout root; only its type is reached here.</summary>
     public class Grid : Panel { }
+
+    public class TextBlock : FrameworkElement
+    {
+        public string Text { get; set; }
+    }
 }
 
 namespace System.Windows.Shapes
@@ -61,7 +67,23 @@ namespace System.Windows.Shapes
     public abstract class Shape : FrameworkElement
     {
         public Brush Fill { get; set; }
+        public Brush Stroke { get; set; }
     }
+
+    public sealed class Polyline : Shape
+    {
+        public PointCollection Points { get; set; }
+    }
+
+    public sealed class Line : Shape
+    {
+        public double X1 { get; set; }
+        public double Y1 { get; set; }
+        public double X2 { get; set; }
+        public double Y2 { get; set; }
+    }
+
+    public sealed class Ellipse : Shape { }
 
     public sealed class Rectangle : Shape
     {
