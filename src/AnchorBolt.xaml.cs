@@ -45,16 +45,7 @@ namespace obsaNex
             InitializeComponent();
             Model = MainWindow.Model.MAnchorBolt;
             DataContext = Model;
-            Loaded += (s, e) => ShowPreview(PreviewHost);
-        }
-
-        /// <summary>
-        /// Moves the shared preview canvas into the host of the panel being shown.
-        /// </summary>
-        internal static void ShowPreview(ContentControl host)
-        {
-            if (GViewOption.Canvas.Parent is ContentControl previous) { previous.Content = null; }
-            host.Content = GViewOption.Canvas;
+            Loaded += (s, e) => GViewOption.ShowIn(PreviewHost);
         }
 
         //实时显示表格绘制图像

@@ -50,7 +50,7 @@ namespace obsaNex
             this.InitializeComponent();
             this.Model = MainWindow.Model.MBoltGroup;
             base.DataContext = this.Model;
-            Loaded += (s, e) => AnchorBolt.ShowPreview(PreviewHost);
+            Loaded += (s, e) => GViewOption.ShowIn(PreviewHost);
         }
 
         /// <summary>

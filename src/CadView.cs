@@ -32,6 +32,15 @@ namespace obsaNex
                 foreach (CadElement item in e.NewItems ?? new CadElement[0]) Canvas.Children.Add(item.ToElement());
             };
         }
+
+        /// <summary>
+        /// Moves the canvas into the host of the panel being shown.
+        /// </summary>
+        public static void ShowIn(ContentControl host)
+        {
+            if (Canvas.Parent is ContentControl previous) { previous.Content = null; }
+            host.Content = Canvas;
+        }
     }
 
     /// <summary>

@@ -84,11 +84,11 @@ namespace obsaNex
         {
             Compute();
             Build();
-            written = Entities.Concat(UpDim).Concat(LeftDim).Concat(RightDim).ToList();
+            written = AllEntities();
             ToModelSpace(written);
         }
         // The preview is in millimetres, as the panel's tables and dimensions are; MultiView zooms it.
-        public void Drawing(double dpiX, double dpiY) { Build(); Drawing(Entities.Concat(UpDim).Concat(LeftDim).Concat(RightDim).ToList()); }       // 绘制
+        public void Drawing(double dpiX, double dpiY) { Build(); Drawing(AllEntities()); }       // 绘制
         public void WordOut() { Compute(); WriteWord("BoltGroup.docx"); }
         #endregion
 
@@ -208,6 +208,8 @@ namespace obsaNex
             Entities.ForEach(e => e.TransformBy(place));
             UpDim.Concat(LeftDim).Concat(RightDim).ForEach(e => e.TransformBy(place));
         }
+
+        List<Entity> AllEntities() => Entities.Concat(UpDim).Concat(LeftDim).Concat(RightDim).ToList();
 
         public void PreviewsModel() => Drawing(96.0, 96.0);
 

@@ -3,9 +3,8 @@
  * four observable collections holding those plates. It also holds a type index, two mirror flags,
  * a dimension flag and a list of drawing entities. Operating and Drawing lay out the plate of the
  * current type from each group that is on. The constructor creates none of the collections or the
- * Entities list, so each stays
- * null until a caller assigns it. Entities is left out of XML serialization, while the collections
- * and flags are written.
+ * Entities list, so each stays null until a caller assigns it. Entities is left out of XML
+ * serialization, while the collections and flags are written.
  */
 namespace obsaNex
 {

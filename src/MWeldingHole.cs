@@ -123,6 +123,8 @@ namespace obsaNex
         public void Operating()
         {
             var db = AcadDatabase.Active();
+            // The picked outline is read under this transaction until the holes are written.
+            using var tr = db.Database.TransactionManager.StartTransaction();
             var optionsInt = new PromptEntityOptions("\n请选择一个楼板关键点：");
             var Result = db.Editor.GetEntity(optionsInt);
             if (Result.Status != PromptStatus.OK)
@@ -216,6 +218,7 @@ namespace obsaNex
             }
             Entities = entities;
             ToModelSpace(entities);
+            tr.Commit();
         }
 
 
