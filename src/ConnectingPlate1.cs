@@ -93,11 +93,11 @@ namespace obsaNex
                     DimLinePoint = new Point3d(X1 + 100 * DwgScale, X2 / 2.0, 0)
                 };
                 // Anchored at the two ends of the sloped edge, (X1 − X3, X2 + X4) and (X1, X2).
-                // The line point sits at that edge's midpoint, which is (175, 175) in the example
-                // above.
+                // Turned along that edge, it reads its length. The line point sits at that edge's
+                // midpoint, which is (175, 175) in the example above.
                 Dimension eStr_Dim3 = new RotatedDimension()
                 {
-                    Rotation = +0.25 * Math.PI,
+                    Rotation = Math.Atan2(-X4, X3),
                     XLine1Point = new Point3d(X1 - X3, X2 + X4, 0),
                     XLine2Point = new Point3d(X1, X2, 0),
                     DimLinePoint = new Point3d(X1 - X3 / 2.0, X2 + X4 / 2.0, 0)

@@ -109,11 +109,11 @@ namespace obsaNex
             var width = index * 5.0 / 3.0;
             var height = index * 2 / 3.0;
             // Insets are a sixth of each side, about 111 and 45 in the example. anchorInnerwidth
-            // equals innerx, and delt2 works out to width / 6 as well; delt2 is the horizontal
-            // step between bolt columns.
+            // is half of innery, so the two bolt rows sit mirrored in the border band of width
+            // innery; delt2 is the horizontal step between bolt columns.
             var innerx = width / 6;
             var innery = height / 6;
-            var anchorInnerwidth = width / 6;
+            var anchorInnerwidth = innery / 2;
             var delt2 = (width - 2 * anchorInnerwidth) / 4;
             // rect1 is the translucent plate, centred on the canvas midpoint. rect2 is inset by
             // innerx and innery on every side and painted white, leaving a border.

@@ -258,13 +258,18 @@ namespace obsaNex
 
         /// <summary>
         /// SendStringToExecute only queues CloseDim to run after the current handler returns, so
-        /// the erasing below happens first. Every entity in Entities is erased, but the list itself
-        /// keeps its items.
+        /// the erasing below happens first. Every entity of Entities that is in the drawing is opened
+        /// for write and erased in one transaction, but the list itself keeps its items.
         /// </summary>
         public void WeldingHole()
         {
-            Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument.SendStringToExecute("CloseDim", true, false, false);
-            this.Entities.ForEach(x => x.Erase());
+            var doc = Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
+            doc.SendStringToExecute("CloseDim", true, false, false);
+            using (var tr = doc.Database.TransactionManager.StartTransaction())
+            {
+                this.Entities.ForEach(x => { if (!x.ObjectId.IsNull) tr.GetObject(x.ObjectId, OpenMode.ForWrite).Erase(); });
+                tr.Commit();
+            }
         }
 
         /// <summary>

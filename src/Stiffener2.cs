@@ -98,7 +98,7 @@ namespace obsaNex
                 // that edge's mid-height.
                 Dimension eStr_Dim3 = new RotatedDimension()
                 {
-                    Rotation = -0.25 * Math.PI,
+                    Rotation = 1 / 2.0 * Math.PI,
                     XLine1Point = new Point3d(X1 - X3, X4, 0),
                     XLine2Point = new Point3d(X1 - X3, 0, 0),
                     DimLinePoint = new Point3d(X1 - X3, X4 / 2.0, 0)

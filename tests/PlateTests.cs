@@ -1,3 +1,4 @@
+using System;
 using System.Collections.ObjectModel;
 using System.Linq;
 using Autodesk.AutoCAD.DatabaseServices;
@@ -24,9 +25,12 @@ namespace obsaNex.Tests
             var joint = Joint();
             joint.HasDim = true;
             joint.DimScale = 2;
+            joint.ConnectingPlates1.Add(new ConnectingPlate1 { X1 = 200, X2 = 150, X3 = 50, X4 = 40 });
             joint.Operating();
-            var plate = Drawing.ModelSpace(db).OfType<Polyline>().Single();
+            var plate = Drawing.ModelSpace(db).OfType<Polyline>().First();
             Assert.Contains(Drawing.ModelSpace(db).OfType<Dimension>(), d => d.Measurement == 200 && d.Dimscale == 2);
+            // The connecting plate's sloped edge is dimensioned along itself.
+            Assert.Contains(Drawing.ModelSpace(db).OfType<Dimension>(), d => Math.Abs(d.Measurement - Math.Sqrt(50 * 50 + 40 * 40)) < 1e-9);
             Assert.Equal("eSteel", plate.Layer);
             Assert.Equal(new Point2d(200, 300), plate.GetPoint2dAt(2));
         }

@@ -59,10 +59,16 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public ObjectId Id => ObjectId;
         public ObjectId OwnerId { get; internal set; }
         public Database Database { get; internal set; }
-        public bool IsErased { get; private set; }
+        public bool IsErased { get; internal set; }
         public bool IsWriteEnabled { get; internal set; }
         public bool IsDisposed { get; private set; }
-        public void Erase() { IsErased = true; }
+
+        /// <summary>As on the host, only while the object is open for write.</summary>
+        public void Erase()
+        {
+            if (!IsWriteEnabled) throw new InvalidOperationException("eNotOpenForWrite");
+            IsErased = true;
+        }
         public void Dispose() { IsDisposed = true; }
     }
 
@@ -264,7 +270,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         public void Abort()
         {
-            foreach (var o in created) o.Erase();
+            foreach (var o in created) o.IsErased = true;
             created.Clear();
             End();
         }

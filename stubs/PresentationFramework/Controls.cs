@@ -12,8 +12,13 @@ namespace System.Windows
 {
     public class FrameworkElement : UIElement
     {
-        public double Width { get; set; } = double.NaN;
-        public double Height { get; set; } = double.NaN;
+        double width = double.NaN, height = double.NaN;
+
+        /// <summary>As in WPF, a negative size is refused; NaN stands for automatic.</summary>
+        public double Width { get => width; set => width = Size(value); }
+        public double Height { get => height; set => height = Size(value); }
+
+        static double Size(double value) => value < 0 ? throw new ArgumentException(value + " is not a valid size.") : value;
         public object DataContext { get; set; }
     }
 
