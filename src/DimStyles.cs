@@ -85,13 +85,11 @@ public static bool SetLayerLinetype(this Database db, string layerName, string l
         [MethodImpl(MethodImplOptions.NoInlining)]
 public static void LoadLinetype(this Database db, string lineName)
         {
-            bool has;
             using (var tr = db.TransactionManager.StartTransaction())
             {
-                has = ((LinetypeTable)tr.GetObject(db.LinetypeTableId, OpenMode.ForRead)).Has(lineName);
+                if (!((LinetypeTable)tr.GetObject(db.LinetypeTableId, OpenMode.ForRead)).Has(lineName)) { db.LoadLineTypeFile(lineName, "acadiso.lin"); }
                 tr.Commit();
             }
-            if (!has) { db.LoadLineTypeFile(lineName, "acadiso.lin"); }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
 public static void SetTextStyleProp(this ObjectId styleId, double textSize, double xscale, double obliquingAngle, bool isVertical, bool upsideDown, bool backwards, AnnotativeStates annotative, bool paperOrientation)

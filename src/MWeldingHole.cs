@@ -263,7 +263,7 @@ namespace obsaNex
         /// </summary>
         public void WeldingHole()
         {
-            var doc = Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
+            var doc = Acad.DocumentManager.MdiActiveDocument;
             doc.SendStringToExecute("CloseDim", true, false, false);
             using (var tr = doc.Database.TransactionManager.StartTransaction())
             {
