@@ -92,13 +92,14 @@ namespace obsaNex
             // Invoke on the UI thread finishes the delegate before DragDelta returns. Canvas Y
             // grows downward, so the top is negated: a thumb moved to Top 20 gives DrawingOffsetY
             // -20.
+            var thumb = (System.Windows.Controls.Primitives.Thumb)sender;
             base.Dispatcher.Invoke(DispatcherPriority.Background, new Action(delegate
             {
-                Canvas.SetLeft(this.Thumb0, Canvas.GetLeft(this.Thumb0) + e.HorizontalChange);
-                Canvas.SetTop(this.Thumb0, Canvas.GetTop(this.Thumb0) + e.VerticalChange);
+                Canvas.SetLeft(thumb, Canvas.GetLeft(thumb) + e.HorizontalChange);
+                Canvas.SetTop(thumb, Canvas.GetTop(thumb) + e.VerticalChange);
 
-                this.Model.DrawingOffsetX = Canvas.GetLeft(this.Thumb0);
-                this.Model.DrawingOffsetY = -Canvas.GetTop(this.Thumb0);
+                this.Model.DrawingOffsetX = Canvas.GetLeft(thumb);
+                this.Model.DrawingOffsetY = -Canvas.GetTop(thumb);
             }));
         }
 

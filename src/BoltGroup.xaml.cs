@@ -97,13 +97,14 @@ namespace obsaNex
         {
             // This runs before the handler returns. The stored offset is the thumb's canvas Left
             // and the negated canvas Top, because canvas Y grows downward.
+            var thumb = (System.Windows.Controls.Primitives.Thumb)sender;
             base.Dispatcher.Invoke(DispatcherPriority.Background, new Action(delegate
             {
-                Canvas.SetLeft(this.Thumb0, Canvas.GetLeft(this.Thumb0) + e.HorizontalChange);
-                Canvas.SetTop(this.Thumb0, Canvas.GetTop(this.Thumb0) + e.VerticalChange);
+                Canvas.SetLeft(thumb, Canvas.GetLeft(thumb) + e.HorizontalChange);
+                Canvas.SetTop(thumb, Canvas.GetTop(thumb) + e.VerticalChange);
 
-                this.Model.DrawingOffsetX = Canvas.GetLeft(this.Thumb0);
-                this.Model.DrawingOffsetY = -Canvas.GetTop(this.Thumb0);
+                this.Model.DrawingOffsetX = Canvas.GetLeft(thumb);
+                this.Model.DrawingOffsetY = -Canvas.GetTop(thumb);
             }));
         }
 
@@ -236,8 +237,9 @@ namespace obsaNex
             // 28.
             this.Model.DrawingOffsetX = 36;
             this.Model.DrawingOffsetY =12;
-            this.Thumb0.SetValue(Canvas.LeftProperty, this.Model.DrawingOffsetX);
-            this.Thumb0.SetValue(Canvas.TopProperty, -16 - this.Model.DrawingOffsetY);
+            var thumb = (System.Windows.Controls.Primitives.Thumb)FindName("Thumb0");
+            thumb.SetValue(Canvas.LeftProperty, this.Model.DrawingOffsetX);
+            thumb.SetValue(Canvas.TopProperty, -16 - this.Model.DrawingOffsetY);
             using (Acad.DocumentManager.MdiActiveDocument.LockDocument()) { this.Model.WeldingHole(); }
 
             // WeldingHole is called before any of these redraws, so the rebuilt parts follow its

@@ -113,11 +113,10 @@ public static void SetTextStyleProp(this ObjectId styleId, double textSize, doub
         {
             /// <summary>
             /// Runs once, before the first read of any field, so every name is set by the time it
-            /// is used. Closed and Triangle receive the same block name and so select the same
-            /// arrowhead.
+            /// is used.
             /// </summary>
             [MethodImpl(MethodImplOptions.NoInlining)]
-            static DimArrowBlock() { ClosedFilled = ""; Dot = "_DOT"; DotSmall = "_DOTSMALL"; DotBlank = "_DOTBLANK"; Origin = "_ORIGIN"; Origin2 = "_ORIGIN2"; Open = "_OPEN"; RightAngle = "_OPEN90"; Angle30 = "_OPEN30"; Closed = "_CLOSED"; DotSmallBlank = "_SMALL"; None = "_NONE"; Oblique = "_OBLIQUE"; BoxFilled = "_BOXFILLED"; Box = "_BOXBLANK"; ClosedBlank = "_CLOSEDBLANK"; TriangleFilled = "_CLOSEDFILLED"; Triangle = "_CLOSED"; Integral = "_INTEGRAL"; ArchitecturalTick = "_ARCHTICK"; }
+            static DimArrowBlock() { ClosedFilled = ""; Dot = "_DOT"; DotSmall = "_DOTSMALL"; DotBlank = "_DOTBLANK"; Origin = "_ORIGIN"; Origin2 = "_ORIGIN2"; Open = "_OPEN"; RightAngle = "_OPEN90"; Angle30 = "_OPEN30"; Closed = "_CLOSED"; DotSmallBlank = "_SMALL"; None = "_NONE"; Oblique = "_OBLIQUE"; BoxFilled = "_BOXFILLED"; Box = "_BOXBLANK"; ClosedBlank = "_CLOSEDBLANK"; TriangleFilled = "_CLOSEDFILLED"; Triangle = "_DATUMBLANK"; Integral = "_INTEGRAL"; ArchitecturalTick = "_ARCHTICK"; }
             public static readonly string ClosedFilled;
 
             public static readonly string Dot;

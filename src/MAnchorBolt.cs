@@ -156,9 +156,9 @@ namespace obsaNex
                 // A corner radius of half the width rounds each opening's ends; each opening spans
                 // the middle third of the plate height.
                 var anchorrect2 = new Rectangle() { Width = dial, Height = height / 3, RadiusX = dial / 2, RadiusY = dial / 2, Fill = new SolidColorBrush(Colors.White), Opacity = 0.6 };
-                // Opening i starts (i + 1) * delt3 from the plate's left edge, at about 99, 198
-                // and 297 with the example numbers.
-                Canvas.SetLeft(anchorrect2, w / 2 - width / 2 + anchorInnerwidth - anchorInnerwidth + i * delt3 + delt3);
+                // Opening i starts delt3 + i * (delt3 + dial) from the plate's left edge, so four
+                // equal gaps of delt3 surround the three openings: about 99, 289 and 479 here.
+                Canvas.SetLeft(anchorrect2, w / 2 - width / 2 + anchorInnerwidth - anchorInnerwidth + i * (delt3 + dial) + delt3);
                 Canvas.SetTop(anchorrect2, h / 2 - height / 6);
                 cv.Children.Add(anchorrect2);
             }

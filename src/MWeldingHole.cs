@@ -297,9 +297,9 @@ namespace obsaNex
         /// <summary>
         /// Adds a new copy of an aligned or rotated dimension to Entities; the copy is not in any
         /// database. It keeps the definition points, the rotation where there is one, and the
-        /// style. Its override text is the source's Dimtxt value formatted as a string. A null
-        /// input, any other dimension type, and any dimension whose Color equals ACI index 6 add
-        /// nothing.
+        /// style. Its text is the source's DimensionText, so an empty one still shows the measured
+        /// length. A null input, any other dimension type, and any dimension whose Color equals
+        /// ACI index 6 add nothing.
         /// </summary>
         private void AddDimensionCopy(Dimension b)
         {
@@ -314,7 +314,7 @@ namespace obsaNex
                         Dimension newDim = new AlignedDimension(aly.XLine1Point,
                          aly.XLine2Point,
                          aly.DimLinePoint,
-                         string.Format("{0}", aly.Dimtxt),
+                         string.Format("{0}", aly.DimensionText),
                          aly.DimensionStyle);
                         this.Entities.Add(newDim);
                     }
@@ -327,7 +327,7 @@ namespace obsaNex
                          rot.XLine1Point,
                          rot.XLine2Point,
                          rot.DimLinePoint,
-                         string.Format("{0}", rot.Dimtxt),
+                         string.Format("{0}", rot.DimensionText),
                          rot.DimensionStyle);
                         this.Entities.Add(newDim);
                     }
@@ -336,7 +336,7 @@ namespace obsaNex
         }
         /// <summary>
         /// Copies under the same rules as AddDimensionCopy: aligned and rotated only, ACI colour 6
-        /// skipped, and Dimtxt used as the text.
+        /// skipped, and the source's DimensionText used as the text.
         /// </summary>
         private void AddDimensionCopy2(Dimension b)
         {
@@ -349,7 +349,7 @@ namespace obsaNex
                         Dimension newDim = new AlignedDimension(aly.XLine1Point,
                         aly.XLine2Point,
                         aly.DimLinePoint,
-                        string.Format("{0}", aly.Dimtxt),
+                        string.Format("{0}", aly.DimensionText),
                         aly.DimensionStyle);
 
 
@@ -364,7 +364,7 @@ namespace obsaNex
                          rot.XLine1Point,
                          rot.XLine2Point,
                          rot.DimLinePoint,
-                         string.Format("{0}", rot.Dimtxt),
+                         string.Format("{0}", rot.DimensionText),
                          rot.DimensionStyle);
                         this.Entities.Add(newDim);
                     }
@@ -388,7 +388,7 @@ namespace obsaNex
                         Dimension newDim = new AlignedDimension(aly.XLine1Point,
                          aly.XLine2Point,
                          aly.DimLinePoint,
-                         string.Format("{0}", aly.Dimtxt),
+                         string.Format("{0}", aly.DimensionText),
                          aly.DimensionStyle);
                         this.Entities.Add(newDim);
                     }
@@ -401,7 +401,7 @@ namespace obsaNex
                          rot.XLine1Point,
                          rot.XLine2Point,
                          rot.DimLinePoint,
-                         string.Format("{0}", rot.Dimtxt),
+                         string.Format("{0}", rot.DimensionText),
                          rot.DimensionStyle);
                         this.Entities.Add(newDim);
                     }
@@ -422,7 +422,7 @@ namespace obsaNex
                         Dimension newDim = new AlignedDimension(aly.XLine1Point,
                         aly.XLine2Point,
                         aly.DimLinePoint,
-                        string.Format("{0}", aly.Dimtxt),
+                        string.Format("{0}", aly.DimensionText),
                         aly.DimensionStyle);
 
 
@@ -437,7 +437,7 @@ namespace obsaNex
                          rot.XLine1Point,
                          rot.XLine2Point,
                          rot.DimLinePoint,
-                         string.Format("{0}", rot.Dimtxt),
+                         string.Format("{0}", rot.DimensionText),
                          rot.DimensionStyle);
                         this.Entities.Add(newDim);
                     }

@@ -61,7 +61,7 @@ namespace obsaNex
             if (Type=="P275" || Type=="Q275")
             {
                 // sqrt(235/275) ≈ 0.924.
-                BucklingStress = 81; Epsilon_k = Math.Sqrt(235.0 / 275);
+                Strength = 275; ShearStrength = 160; BucklingStress = 81; Epsilon_k = Math.Sqrt(235.0 / 275);
             }
             if (Type=="P355")
             {
