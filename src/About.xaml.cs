@@ -31,12 +31,12 @@ public About()
             InitializeComponent();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-private void ExitButton_Click(object b, RoutedEventArgs d)
+private void ExitButton_Click(object sender, RoutedEventArgs e)
         {
             Close();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-private void RegisterButton_Click(object b, RoutedEventArgs d)
+private void RegisterButton_Click(object sender, RoutedEventArgs e)
         {
         }
     }

@@ -22,7 +22,7 @@ namespace obsaNex
         [MethodImpl(MethodImplOptions.NoInlining)]
 public Diagrams() { InitializeComponent(); }
         [MethodImpl(MethodImplOptions.NoInlining)]
-private void CloseButton_Click(object b, RoutedEventArgs d)
+private void CloseButton_Click(object sender, RoutedEventArgs e)
         {
             Close();
         }
@@ -32,7 +32,7 @@ protected override void OnMouseLeftButtonDown(MouseButtonEventArgs e)
             DragMove();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-private void ExitButton_Click(object b, RoutedEventArgs d)
+private void ExitButton_Click(object sender, RoutedEventArgs e)
         {
             Close();
         }

@@ -294,6 +294,6 @@ namespace obsaNex
         /// Wraps each AutoCAD entity in a CadPolyline so that it joins the canvas preview in
         /// GViewOption.Entities.
         /// </summary>
-        private void AddEntity(Autodesk.AutoCAD.DatabaseServices.Entity b) => GViewOption.Entities.Add(new CadPolyline(b));
+        private void AddEntity(Autodesk.AutoCAD.DatabaseServices.Entity entity) => GViewOption.Entities.Add(new CadPolyline(entity));
     }
 }

@@ -165,7 +165,7 @@ namespace obsaNex
             }
         }
 
-        void DisposeEntity(Entity b) => b.Dispose();
+        void DisposeEntity(Entity entity) => entity.Dispose();
 
 
         #endregion

@@ -301,15 +301,15 @@ namespace obsaNex
         /// length. A null input, any other dimension type, and any dimension whose Color equals
         /// ACI index 6 add nothing.
         /// </summary>
-        private void AddDimensionCopy(Dimension b)
+        private void AddDimensionCopy(Dimension dimension)
         {
 
-            if (b != null)
+            if (dimension != null)
             {
-                if (b is AlignedDimension aly)
+                if (dimension is AlignedDimension aly)
                 {
 
-                    if (b.Color != Color.FromColorIndex(ColorMethod.ByAci, 6))
+                    if (dimension.Color != Color.FromColorIndex(ColorMethod.ByAci, 6))
                     {
                         Dimension newDim = new AlignedDimension(aly.XLine1Point,
                          aly.XLine2Point,
@@ -319,9 +319,9 @@ namespace obsaNex
                         this.Entities.Add(newDim);
                     }
                 }
-                else if (b is RotatedDimension rot)
+                else if (dimension is RotatedDimension rot)
                 {
-                    if (b.Color != Color.FromColorIndex(ColorMethod.ByAci, 6))
+                    if (dimension.Color != Color.FromColorIndex(ColorMethod.ByAci, 6))
                     {
                         Dimension newDim = new RotatedDimension(rot.Rotation,
                          rot.XLine1Point,
@@ -338,13 +338,13 @@ namespace obsaNex
         /// Copies under the same rules as AddDimensionCopy: aligned and rotated only, ACI colour 6
         /// skipped, and the source's DimensionText used as the text.
         /// </summary>
-        private void AddDimensionCopy2(Dimension b)
+        private void AddDimensionCopy2(Dimension dimension)
         {
-            if (b != null)
+            if (dimension != null)
             {
-                if (b is AlignedDimension aly)
+                if (dimension is AlignedDimension aly)
                 {
-                    if (b.Color != Color.FromColorIndex(ColorMethod.ByAci, 6))
+                    if (dimension.Color != Color.FromColorIndex(ColorMethod.ByAci, 6))
                     {
                         Dimension newDim = new AlignedDimension(aly.XLine1Point,
                         aly.XLine2Point,
@@ -356,9 +356,9 @@ namespace obsaNex
                         this.Entities.Add(newDim);
                     }
                 }
-                else if (b is RotatedDimension rot)
+                else if (dimension is RotatedDimension rot)
                 {
-                    if (b.Color != Color.FromColorIndex(ColorMethod.ByAci, 6))
+                    if (dimension.Color != Color.FromColorIndex(ColorMethod.ByAci, 6))
                     {
                         Dimension newDim = new RotatedDimension(rot.Rotation,
                          rot.XLine1Point,
@@ -375,15 +375,15 @@ namespace obsaNex
         /// <summary>
         /// Copies under the same rules as AddDimensionCopy; the result goes to Entities only.
         /// </summary>
-        private void AddDimensionCopy3(Dimension b)
+        private void AddDimensionCopy3(Dimension dimension)
         {
 
-            if (b != null)
+            if (dimension != null)
             {
-                if (b is AlignedDimension aly)
+                if (dimension is AlignedDimension aly)
                 {
 
-                    if (b.Color != Color.FromColorIndex(ColorMethod.ByAci, 6))
+                    if (dimension.Color != Color.FromColorIndex(ColorMethod.ByAci, 6))
                     {
                         Dimension newDim = new AlignedDimension(aly.XLine1Point,
                          aly.XLine2Point,
@@ -393,9 +393,9 @@ namespace obsaNex
                         this.Entities.Add(newDim);
                     }
                 }
-                else if (b is RotatedDimension rot)
+                else if (dimension is RotatedDimension rot)
                 {
-                    if (b.Color != Color.FromColorIndex(ColorMethod.ByAci, 6))
+                    if (dimension.Color != Color.FromColorIndex(ColorMethod.ByAci, 6))
                     {
                         Dimension newDim = new RotatedDimension(rot.Rotation,
                          rot.XLine1Point,
@@ -411,13 +411,13 @@ namespace obsaNex
         /// <summary>
         /// Copies under the same rules as AddDimensionCopy; the result goes to Entities only.
         /// </summary>
-        private void AddDimensionCopy4(Dimension b)
+        private void AddDimensionCopy4(Dimension dimension)
         {
-            if (b != null)
+            if (dimension != null)
             {
-                if (b is AlignedDimension aly)
+                if (dimension is AlignedDimension aly)
                 {
-                    if (b.Color != Color.FromColorIndex(ColorMethod.ByAci, 6))
+                    if (dimension.Color != Color.FromColorIndex(ColorMethod.ByAci, 6))
                     {
                         Dimension newDim = new AlignedDimension(aly.XLine1Point,
                         aly.XLine2Point,
@@ -429,9 +429,9 @@ namespace obsaNex
                         this.Entities.Add(newDim);
                     }
                 }
-                else if (b is RotatedDimension rot)
+                else if (dimension is RotatedDimension rot)
                 {
-                    if (b.Color != Color.FromColorIndex(ColorMethod.ByAci, 6))
+                    if (dimension.Color != Color.FromColorIndex(ColorMethod.ByAci, 6))
                     {
                         Dimension newDim = new RotatedDimension(rot.Rotation,
                          rot.XLine1Point,
@@ -449,24 +449,24 @@ namespace obsaNex
         /// points, and the new entity gets none of the source's other properties, such as colour or
         /// layer. Null input, other entity types and entities in ACI colour 6 are skipped.
         /// </summary>
-        private void AddEntityCopy(Entity b)
+        private void AddEntityCopy(Entity entity)
         {
-            if (b != null)
+            if (entity != null)
             {
-                if (b is Circle c)
+                if (entity is Circle c)
                 {
-                    if (b.Color != Color.FromColorIndex(ColorMethod.ByAci, 6))
+                    if (entity.Color != Color.FromColorIndex(ColorMethod.ByAci, 6))
                     {
-                        Circle newDim = new Circle(c.Center, c.Normal, c.Radius);
-                        this.Entities.Add(newDim);
+                        Circle newCircle = new Circle(c.Center, c.Normal, c.Radius);
+                        this.Entities.Add(newCircle);
                     }
                 }
-                else if (b is Line l)
+                else if (entity is Line l)
                 {
-                    if (b.Color != Color.FromColorIndex(ColorMethod.ByAci, 6))
+                    if (entity.Color != Color.FromColorIndex(ColorMethod.ByAci, 6))
                     {
-                        Line newDim = new Line(l.StartPoint, l.EndPoint);
-                        this.Entities.Add(newDim);
+                        Line newLine = new Line(l.StartPoint, l.EndPoint);
+                        this.Entities.Add(newLine);
                     }
                 }
             }

@@ -58,7 +58,7 @@ namespace obsaNex
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnSessionEnding(object b, EventArgs d)
+        private void OnSessionEnding(object sender, EventArgs e)
         {
             SaveProject();
         }

@@ -27,9 +27,9 @@ namespace obsaNex
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void MainWindow_PreviewKeyDown(object b, KeyEventArgs d)
+        private void MainWindow_PreviewKeyDown(object sender, KeyEventArgs e)
         {
-            if (d.Key == Key.Escape)
+            if (e.Key == Key.Escape)
             {
                 // The About reference is checked for null because it stays unset until the About
                 // button has been used.
@@ -61,7 +61,7 @@ namespace obsaNex
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void About_Click(object b, RoutedEventArgs d)
+        private void About_Click(object sender, RoutedEventArgs e)
         {
             if (About != null) { About.Close(); }
             // ShowDialog blocks this handler until the dialog is dismissed, and Owner keeps the
@@ -72,28 +72,28 @@ namespace obsaNex
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void Refresh_Click(object b, RoutedEventArgs d)
+        private void Refresh_Click(object sender, RoutedEventArgs e)
         {
             // Redraws the preview of the panel on the selected tab.
             if (Model.TabItemSelect == 0) { Model.MAnchorBolt.PreviewsModel(); } else { Model.MBoltGroup.PreviewsModel(); }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void Restore_Click(object b, RoutedEventArgs d)
+        private void Restore_Click(object sender, RoutedEventArgs e)
         {
             WindowState = WindowState.Normal;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void Close_Click(object b, RoutedEventArgs d)
+        private void Close_Click(object sender, RoutedEventArgs e)
         {
             Close();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void TabControl_SelectionChanged(object b, SelectionChangedEventArgs d)
+        private void TabControl_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (b is TabControl tabs) { Model.TabItemSelect = tabs.SelectedIndex; }
+            if (sender is TabControl tabs) { Model.TabItemSelect = tabs.SelectedIndex; }
         }
     }
 }
