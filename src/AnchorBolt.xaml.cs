@@ -58,9 +58,9 @@ namespace obsaNex
             timer.Tick += (s, e1) =>
             {
                 timer.Stop();
-                List<Entity> PZF = new List<Entity>();
-                Model.Entities.ForEach(ent => PZF.Add(ent));
-                Model.Drawing(PZF);
+                List<Entity> entities = new List<Entity>();
+                Model.Entities.ForEach(ent => entities.Add(ent));
+                Model.Drawing(entities);
             };
             timer.Start();
         }
@@ -118,9 +118,9 @@ namespace obsaNex
         {
             // The redraw happens once, when the drag ends, and not on every DragDelta.
             this.isMoved = true;
-            List<Entity> PZF = new List<Entity>();
-            this.Model.Entities.ForEach(ent => PZF.Add(ent));
-            this.Model.Drawing(PZF);
+            List<Entity> entities = new List<Entity>();
+            this.Model.Entities.ForEach(ent => entities.Add(ent));
+            this.Model.Drawing(entities);
         }
 
 
@@ -150,16 +150,16 @@ namespace obsaNex
             if (e.Delta > 0)
             {
                 this.Model.MultiView++;
-                List<Entity> PZF = new List<Entity>();
-                this.Model.Entities.ForEach(ent => PZF.Add(ent));
-                this.Model.Drawing(PZF);
+                List<Entity> entities = new List<Entity>();
+                this.Model.Entities.ForEach(ent => entities.Add(ent));
+                this.Model.Drawing(entities);
             }
             else if (this.Model.MultiView >= 2)
             {
                 this.Model.MultiView = Math.Max(2, e.Delta / 120 + this.Model.MultiView);
-                List<Entity> PZF = new List<Entity>();
-                this.Model.Entities.ForEach(ent => PZF.Add(ent));
-                this.Model.Drawing(PZF);
+                List<Entity> entities = new List<Entity>();
+                this.Model.Entities.ForEach(ent => entities.Add(ent));
+                this.Model.Drawing(entities);
             }
         }
 
@@ -206,9 +206,9 @@ namespace obsaNex
                 this.Thumb0 = null;
             }
 
-            List<Entity> PZF = new List<Entity>();
-            Model.Entities.ForEach(ent => PZF.Add(ent));
-            Model.Drawing(PZF);
+            List<Entity> entities = new List<Entity>();
+            Model.Entities.ForEach(ent => entities.Add(ent));
+            Model.Drawing(entities);
             this.isMoved = false;
         }
 

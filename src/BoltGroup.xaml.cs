@@ -64,9 +64,9 @@ namespace obsaNex
             timer.Tick += delegate(object s, EventArgs e1)
 			{
                 timer.Stop();
-                List<Entity> PZF = new List<Entity>();
-                this.Model.Entities.ForEach(ent => PZF.Add(ent));
-                this.Model.Drawing(PZF);
+                List<Entity> entities = new List<Entity>();
+                this.Model.Entities.ForEach(ent => entities.Add(ent));
+                this.Model.Drawing(entities);
             };
             timer.Start();
         }
@@ -124,9 +124,9 @@ namespace obsaNex
         private void Thumb0_DragCompleted(object sender, System.Windows.Controls.Primitives.DragCompletedEventArgs e)
         {
             this.isMoved = true;
-            List<Entity> PZF = new List<Entity>();
-            this.Model.Entities.ForEach(ent => PZF.Add(ent));
-            this.Model.Drawing(PZF);
+            List<Entity> entities = new List<Entity>();
+            this.Model.Entities.ForEach(ent => entities.Add(ent));
+            this.Model.Drawing(entities);
         }
 
 
@@ -156,23 +156,21 @@ namespace obsaNex
             // Scrolling up adds one step. Scrolling down needs MultiView of at least 2 and never
             // drops below 2: MultiView 4 with Delta -120 becomes 3, and -60 becomes 0 through
             // integer division, which leaves it unchanged.
-            bool flag = e.Delta > 0;
-            if (flag)
+            if (e.Delta > 0)
             {
                 this.Model.MultiView++;
-                List<Entity> PZF = new List<Entity>();
-                this.Model.Entities.ForEach(ent => PZF.Add(ent));
-                this.Model.Drawing(PZF);
+                List<Entity> entities = new List<Entity>();
+                this.Model.Entities.ForEach(ent => entities.Add(ent));
+                this.Model.Drawing(entities);
             }
             else
             {
-                bool flag2 = this.Model.MultiView >= 2;
-                if (flag2)
+                if (this.Model.MultiView >= 2)
                 {
                     this.Model.MultiView = Math.Max(2, e.Delta / 120 + this.Model.MultiView);
-                    List<Entity> PZF = new List<Entity>();
-                    this.Model.Entities.ForEach(ent => PZF.Add(ent));
-                    this.Model.Drawing(PZF);
+                    List<Entity> entities = new List<Entity>();
+                    this.Model.Entities.ForEach(ent => entities.Add(ent));
+                    this.Model.Drawing(entities);
                 }
             }
         }
@@ -218,9 +216,9 @@ namespace obsaNex
             }
             else
             {
-                List<Entity> PZF = new List<Entity>();
-                this.Model.Entities.ForEach(ent => PZF.Add(ent));
-                this.Model.Drawing(PZF);
+                List<Entity> entities = new List<Entity>();
+                this.Model.Entities.ForEach(ent => entities.Add(ent));
+                this.Model.Drawing(entities);
                 this.isMoved = false;
                 return;
             }
@@ -244,39 +242,38 @@ namespace obsaNex
 
             // WeldingHole is called before any of these redraws, so the rebuilt parts follow its
             // result.
-            List<Entity> PZF1 = new List<Entity>();
-            this.Model.Entities.ForEach(ent => PZF1.Add(ent));
-            this.Model.Drawing(PZF1);
+            List<Entity> entities = new List<Entity>();
+            this.Model.Entities.ForEach(ent => entities.Add(ent));
+            this.Model.Drawing(entities);
 
             // Drawing takes three list types here: entities, dimensions and doubles. Each call
             // gets a copy of the model's collection, not the collection itself.
-            List<Autodesk.AutoCAD.DatabaseServices.Dimension> PZF2 = new List<Autodesk.AutoCAD.DatabaseServices.Dimension>();
-            this.Model.UpDim.ForEach(ent => PZF2.Add(ent));
-            this.Model.Drawing(PZF2);
+            List<Autodesk.AutoCAD.DatabaseServices.Dimension> upDims = new List<Autodesk.AutoCAD.DatabaseServices.Dimension>();
+            this.Model.UpDim.ForEach(ent => upDims.Add(ent));
+            this.Model.Drawing(upDims);
 
-            List<Autodesk.AutoCAD.DatabaseServices.Dimension> PZF3 = new List<Autodesk.AutoCAD.DatabaseServices.Dimension>();
-            this.Model.LeftDim.ForEach(ent => PZF3.Add(ent));
-            this.Model.Drawing(PZF3);
+            List<Autodesk.AutoCAD.DatabaseServices.Dimension> leftDims = new List<Autodesk.AutoCAD.DatabaseServices.Dimension>();
+            this.Model.LeftDim.ForEach(ent => leftDims.Add(ent));
+            this.Model.Drawing(leftDims);
 
-            List<Autodesk.AutoCAD.DatabaseServices.Dimension> PZF4 = new List<Autodesk.AutoCAD.DatabaseServices.Dimension>();
-            this.Model.RightDim.ForEach(ent => PZF4.Add(ent));
-            this.Model.Drawing(PZF4);
+            List<Autodesk.AutoCAD.DatabaseServices.Dimension> rightDims = new List<Autodesk.AutoCAD.DatabaseServices.Dimension>();
+            this.Model.RightDim.ForEach(ent => rightDims.Add(ent));
+            this.Model.Drawing(rightDims);
 
             // The LeftDic values go to the Drawing overload for doubles. The UpDic values go to
             // Draw below, with a true flag and their own base point.
-            List<double> PZF = new List<double>();
-            this.Model.LeftDic.Values.ForEach(ent => PZF.Add(ent));
-            this.Model.Drawing(PZF);
+            List<double> leftValues = new List<double>();
+            this.Model.LeftDic.Values.ForEach(ent => leftValues.Add(ent));
+            this.Model.Drawing(leftValues);
 
-            List<double> PZF5 = new List<double>();
-            this.Model.UpDic.Values.ForEach(ent => PZF5.Add(ent));
-            // W1 only supplies an empty entity list for Draw to fill. The up table is placed 400
-            // units to the right of UpBasePoint, so an UpBasePoint of (0,0) gives (400,0).
-            MWeldingHole W1 = new MWeldingHole { Title = "焊接孔", Entities = new List<Entity>() };
-            this.Model.Draw(PZF5, W1.Entities, 0.0, true, this.Model.UpBasePoint.Add(new Vector2d(400.0, 0.0)));
+            List<double> upValues = new List<double>();
+            this.Model.UpDic.Values.ForEach(ent => upValues.Add(ent));
+            // upTable only supplies an empty entity list for Draw to fill. The up table is placed
+            // 400 units to the right of UpBasePoint, so an UpBasePoint of (0,0) gives (400,0).
+            MWeldingHole upTable = new MWeldingHole { Title = "焊接孔", Entities = new List<Entity>() };
+            this.Model.Draw(upValues, upTable.Entities, 0.0, true, this.Model.UpBasePoint.Add(new Vector2d(400.0, 0.0)));
 
-            bool flag11 = this.Model.IsFloorDis;
-            if (flag11)
+            if (this.Model.IsFloorDis)
             {
                 // The floor-distance point sits 100 below the left view length, labelled with
                 // FloorDis as its text. With LeftL 500 and a FloorDis of 250, the point is
@@ -288,8 +285,7 @@ namespace obsaNex
                 texts.Add(this.Model.FloorDis.ToString());
                 this.Model.AlignedDimension(null, this.Model.LeftBasePoint, points, texts);
             }
-            bool flag12 = this.Model.IsBeamFlangeUp;
-            if (flag12)
+            if (this.Model.IsBeamFlangeUp)
             {
                 // Both points lie on the line y = -LeftL - 100, one at x = -100 and one at x =
                 // -LeftW - 100. They pair in order with the upper and lower flange texts, so LeftW

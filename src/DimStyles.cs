@@ -58,7 +58,6 @@ public static ObjectIdCollection AddStyle(double DimScale, double DwgScale)
         [MethodImpl(MethodImplOptions.NoInlining)]
 public static bool SetLayerColor(this Database db, string layerName, short colorIndex)
         {
-            bool returnValue = true;
             using (var tr = db.TransactionManager.StartTransaction())
             {
                 var layers = (LayerTable)tr.GetObject(db.LayerTableId, OpenMode.ForRead);
@@ -66,12 +65,11 @@ public static bool SetLayerColor(this Database db, string layerName, short color
                 ((LayerTableRecord)tr.GetObject(layers[layerName], OpenMode.ForWrite)).Color = Autodesk.AutoCAD.Colors.Color.FromColorIndex(Autodesk.AutoCAD.Colors.ColorMethod.ByAci, colorIndex);
                 tr.Commit();
             }
-            return returnValue;
+            return true;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
 public static bool SetLayerLinetype(this Database db, string layerName, string linetype)
         {
-            bool returnValue = true;
             using (var tr = db.TransactionManager.StartTransaction())
             {
                 var layers = (LayerTable)tr.GetObject(db.LayerTableId, OpenMode.ForRead);
@@ -80,7 +78,7 @@ public static bool SetLayerLinetype(this Database db, string layerName, string l
                 ((LayerTableRecord)tr.GetObject(layers[layerName], OpenMode.ForWrite)).LinetypeObjectId = linetypes[linetype];
                 tr.Commit();
             }
-            return returnValue;
+            return true;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
 public static void LoadLinetype(this Database db, string lineName)

@@ -143,24 +143,22 @@ namespace obsaNex
 
             // The DPI values are passed straight through, so the entities returned depend on the
             // caller's screen scale.
-            var with_1 = this.UI.PART.GetEntities(this.消隐层, dpiX, dpiY);
-
             // This swaps the list reference rather than filling the old list, so a reference taken
             // to Entities before this call still points at the earlier list.
-            Entities = with_1.Entity;
+            Entities = this.UI.PART.GetEntities(this.消隐层, dpiX, dpiY).Entity;
 
             if (IsTopView == true)
             {
-                var a0 = this.UI.PART.TopView;
+                var topView = this.UI.PART.TopView;
                 // If GetGRIPS returns nothing, FirstOrDefault yields the default value, and that
                 // value is then used for every rotation.
-                var a1 = this.UI.PART.SideView.GetGRIPS(a0.Source, 1).FirstOrDefault();
+                var basePoint = this.UI.PART.SideView.GetGRIPS(topView.Source, 1).FirstOrDefault();
 
                 // Every entity in the new list is rotated with the same value and point, so the
                 // bolt turns as one unit.
                 foreach (var item in Entities)
                 {
-                    (item as Entity).Rotate(1, a0.Value, a1);
+                    item.Rotate(1, topView.Value, basePoint);
                 }
             }
         }

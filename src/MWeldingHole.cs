@@ -125,14 +125,14 @@ namespace obsaNex
             var db = AcadDatabase.Active();
             // The picked outline is read under this transaction until the holes are written.
             using var tr = db.Database.TransactionManager.StartTransaction();
-            var optionsInt = new PromptEntityOptions("\n请选择一个楼板关键点：");
-            var Result = db.Editor.GetEntity(optionsInt);
-            if (Result.Status != PromptStatus.OK)
+            var options = new PromptEntityOptions("\n请选择一个楼板关键点：");
+            var result = db.Editor.GetEntity(options);
+            if (result.Status != PromptStatus.OK)
                 return;
 
             // The cast with as gives null for any entity that is not a Polyline, and that null is
             // caught by the check below.
-            var UpperFlange = db.CurrentSpaceId.GetObject(Result.ObjectId) as Polyline;
+            var UpperFlange = db.CurrentSpaceId.GetObject(result.ObjectId) as Polyline;
 
             if (UpperFlange == null)
             {
@@ -278,7 +278,7 @@ namespace obsaNex
         /// </summary>
         public void Drawing(double dpiX, double dpiY)
         {
-            Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument.SendStringToExecute("CloseDim", true, false, false);
+            Acad.DocumentManager.MdiActiveDocument.SendStringToExecute("CloseDim", true, false, false);
             this.IsGB = false;
             this.IsFEMA = false;
 
